@@ -72,7 +72,7 @@ namespace 電子カルテ.print
 			用法1.処方.Add(処方4);
 			data.内容.Add(用法1);
 
-			オーダー印刷情報.保存("",data);
+			オーダー印刷情報.保存("オーダーシート.xml",data);
 			Console.WriteLine("ファイルに出力しました");
 		}
 	}
