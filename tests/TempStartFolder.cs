@@ -1,15 +1,23 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 
-/// <summary>A temporary start folder, the current directory while the test runs; it may hold a copy of the shipped data.</summary>
+/// <summary>A start folder for a test, the current directory while it runs, left as it was found: a new temporary
+/// folder, or the folder of Application.ExecutablePath (the test host's, under dotnet test), which code that finds
+/// its start folder from the executable uses. It may hold a copy of the shipped data.</summary>
 public sealed class TempStartFolder : IDisposable
 {
 	readonly string previous = Environment.CurrentDirectory;
-	public readonly string Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "karte-" + Guid.NewGuid().ToString("N"));
+	readonly string[] before;
+	public readonly string Path;
 
-	public TempStartFolder(bool withShippedData = false)
+	public TempStartFolder(bool withShippedData = false, bool atExecutable = false)
 	{
+		Path = atExecutable ? System.IO.Path.GetDirectoryName(Application.ExecutablePath)
+			: System.IO.Path.Combine(System.IO.Path.GetTempPath(), "karte-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Path);
+		before = Directory.GetFileSystemEntries(Path);
 		if (withShippedData)
 			Copy(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data"), System.IO.Path.Combine(Path, "data"));
 		Environment.CurrentDirectory = Path;
@@ -27,6 +35,9 @@ public sealed class TempStartFolder : IDisposable
 	public void Dispose()
 	{
 		Environment.CurrentDirectory = previous;
-		try { Directory.Delete(Path, true); } catch (IOException) { }
+		foreach (string e in Directory.GetFileSystemEntries(Path).Except(before))
+			try { if (Directory.Exists(e)) Directory.Delete(e, true); else File.Delete(e); } catch (IOException) { }
+		if (before.Length == 0)
+			try { Directory.Delete(Path, true); } catch (IOException) { }
 	}
 }

@@ -4,7 +4,6 @@ using System.Threading;
 using System.Resources;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using net.rennovik.print;
 
 using Microsoft.Office.Interop.Word;
 

@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using 電子カルテ.電子カルテ情報クラス;
-using 電子カルテ.電子カルテ情報クラス.病名テーブルクラス;
 using Word = Microsoft.Office.Interop.Word;
 
 namespace 電子カルテ.print
@@ -2128,7 +2126,7 @@ namespace 電子カルテ.print
             }
         }
 
-        public 印刷関連.I帳票印刷設定 帳票印刷設定コントロール取得()
+        public I帳票印刷設定 帳票印刷設定コントロール取得()
         {
             PrintWord11Setup pws = new PrintWord11Setup();
             return (pws);

@@ -6,7 +6,6 @@ using System.Xml.XPath;
 using System.Xml.Serialization;
 using System.Resources;
 
-using net.rennovik.print;
 
 namespace 電子カルテ.print
 {
