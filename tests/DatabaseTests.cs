@@ -3,7 +3,6 @@ using Xunit;
 using 電子カルテ;
 
 /// <summary>共通DB against the shipped (empty) 患者一覧 database, in a temporary start folder.</summary>
-[Collection("共変")]
 public class DatabaseTests : IDisposable
 {
 	readonly TempStartFolder folder = new TempStartFolder(true);

@@ -1046,7 +1046,7 @@ namespace 電子カルテ
                         // ever holds today's rows. The compare is a string compare on fixed-width
                         // YYYYMMDD text, so it orders the same way as the dates.
                         sp = sp + "where 受診日 < '" + ls現在時.Substring(0, 8) + "'";
-                        bp = 共通DB.削除(301, sp);
+                        共通DB.削除(301, sp);
 
                     }
                 }

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using KarteControl;
 using 電子カルテ;
-using Dao;
 
 namespace 電子カルテ
 {

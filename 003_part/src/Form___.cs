@@ -1,9 +1,6 @@
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using CSKarteLib;
-using CSKarteOrder;
-using CSDesktopReceConnect;
 using Microsoft.Ink;
 
 namespace 電子カルテ

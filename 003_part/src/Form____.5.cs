@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using CSDesktopReceConnect;
-using CSKarteLib;
 
 namespace 電子カルテ
 {
@@ -309,21 +307,21 @@ namespace 電子カルテ
 				/*
 				 * クリップボードにこっそり送り込む
 				 */
-				wWnd = CSDesktopReceConnect.共通API.GetWindowDC(this.userControl検査画像1.inkPictureタブレットPC表示用.Handle);
-				wDC = CSDesktopReceConnect.共通API.CreateCompatibleDC(wWnd);
-				wBMP = CSDesktopReceConnect.共通API.CreateCompatibleBitmap(wWnd,this.userControl検査画像1.inkPictureタブレットPC表示用.Width,this.userControl検査画像1.inkPictureタブレットPC表示用.Height);
+				wWnd = 共通API.GetWindowDC(this.userControl検査画像1.inkPictureタブレットPC表示用.Handle);
+				wDC = 共通API.CreateCompatibleDC(wWnd);
+				wBMP = 共通API.CreateCompatibleBitmap(wWnd,this.userControl検査画像1.inkPictureタブレットPC表示用.Width,this.userControl検査画像1.inkPictureタブレットPC表示用.Height);
 				if(wBMP != IntPtr.Zero)
 				{
-					CSDesktopReceConnect.共通API.SelectObject(wDC,wBMP);
-					CSDesktopReceConnect.共通API.BitBlt(wDC,0,0,this.userControl検査画像1.inkPictureタブレットPC表示用.Width,this.userControl検査画像1.inkPictureタブレットPC表示用.Height,wWnd,0,0,13369376);
-					CSDesktopReceConnect.共通API.OpenClipboard(this.userControl検査画像1.inkPictureタブレットPC表示用.Handle);
-					CSDesktopReceConnect.共通API.EmptyClipboard();
-					CSDesktopReceConnect.共通API.SetClipboardData(2,wBMP);
-					CSDesktopReceConnect.共通API.CloseClipboard();
+					共通API.SelectObject(wDC,wBMP);
+					共通API.BitBlt(wDC,0,0,this.userControl検査画像1.inkPictureタブレットPC表示用.Width,this.userControl検査画像1.inkPictureタブレットPC表示用.Height,wWnd,0,0,13369376);
+					共通API.OpenClipboard(this.userControl検査画像1.inkPictureタブレットPC表示用.Handle);
+					共通API.EmptyClipboard();
+					共通API.SetClipboardData(2,wBMP);
+					共通API.CloseClipboard();
 				}
-				CSDesktopReceConnect.共通API.DeleteDC(wDC);
+				共通API.DeleteDC(wDC);
 				wDC = IntPtr.Zero;
-				CSDesktopReceConnect.共通API.ReleaseDC(userControl検査画像1.inkPictureタブレットPC表示用.Handle,wWnd);
+				共通API.ReleaseDC(userControl検査画像1.inkPictureタブレットPC表示用.Handle,wWnd);
 				wWnd = IntPtr.Zero;
 				this.frm検査画像表示.ストローク表示();
 			}
@@ -331,11 +329,11 @@ namespace 電子カルテ
 			{
 				if (wDC != IntPtr.Zero) 
 				{
-					CSDesktopReceConnect.共通API.DeleteDC(wDC);
+					共通API.DeleteDC(wDC);
 				}
 				if (wWnd != IntPtr.Zero) 
 				{
-					CSDesktopReceConnect.共通API.ReleaseDC(userControl検査画像1.inkPictureタブレットPC表示用.Handle,wWnd);
+					共通API.ReleaseDC(userControl検査画像1.inkPictureタブレットPC表示用.Handle,wWnd);
 				}
 				共通処理.ErrProc(this.Name + "ViewToClip", ex.Message);
 			}

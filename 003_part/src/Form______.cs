@@ -116,7 +116,7 @@ namespace 電子カルテ
             共変.環境.診療カルテ枝番 = sEda;
             共変.環境.診療年月日 = sDate;
 
-            共通処理F.CsvRead( UserControlオーダ.IPACFILETYPE.オーダー );
+            共通処理F.CsvRead( (int)enumCsvFile.オーダ );
             this.userControlオーダ1.履歴表示();
             // The title carries the visit date, e.g. "オーダー履歴 [sDate]".
             this.Text="オーダー履歴 ["+sDate+"]";

@@ -1,10 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using CARTÉ21共通クラス;
-using CARTÉ21データ;
-using CARTÉ21印刷;
-using 画面クラス;
 
 namespace 電子カルテ
 {
@@ -81,7 +77,7 @@ namespace 電子カルテ
 			this.richInkTextBox1.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.richInkTextBox1.ImeMode = System.Windows.Forms.ImeMode.Hiragana;
 			this.richInkTextBox1.Ink = false;
-			this.richInkTextBox1.InkMode = KarteControl.RichInkTextBox.enumInkMode.marker;
+			this.richInkTextBox1.InkMode = KarteControl.RichInkTextBox.enumInkMode.Marker;
 			this.richInkTextBox1.Location = new System.Drawing.Point(0, 26);
 			this.richInkTextBox1.MarkerSize = 1;
 			this.richInkTextBox1.Name = "richInkTextBox1";
@@ -433,14 +429,14 @@ namespace 電子カルテ
 			richInkTextBox1.Ink = true;
 			richInkTextBox1.PenColor = selColor;
 			richInkTextBox1.MarkerSize = iSize;
-			richInkTextBox1.InkMode = KarteControl.RichInkTextBox.enumInkMode.marker;
+			richInkTextBox1.InkMode = KarteControl.RichInkTextBox.enumInkMode.Marker;
 		}
 
 		private void karteTool1_PenClick(Color selColor)
 		{
 			richInkTextBox1.Ink = true;
 			richInkTextBox1.PenColor = selColor;
-			richInkTextBox1.InkMode = KarteControl.RichInkTextBox.enumInkMode.pen;
+			richInkTextBox1.InkMode = KarteControl.RichInkTextBox.enumInkMode.Fluorescence;
 		}
 
 		private void karteTool1_TextColorClick(Color selColor)
@@ -453,7 +449,7 @@ namespace 電子カルテ
 			// In ink mode the eraser removes strokes; in text mode it overwrites the selection
 			// with an empty clipboard, which also replaces whatever the user had copied.
 			if(richInkTextBox1.Ink){
-				richInkTextBox1.InkMode = KarteControl.RichInkTextBox.enumInkMode.erasor;
+				richInkTextBox1.InkMode = KarteControl.RichInkTextBox.enumInkMode.Eraser;
 			}
 			else{
 				//テキストえしゃ

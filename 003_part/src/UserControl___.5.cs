@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using GrapeCity.Win.ElTabelle;
 using KarteControl;
-using 電子カルテ.Model;
 
 namespace 電子カルテ
 {

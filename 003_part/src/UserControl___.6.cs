@@ -266,7 +266,7 @@ namespace 電子カルテ
 				}
 
 				// The array holds only marked rows, packed by j in list order; with no marked rows
-				// it is empty and p() still runs.
+				// it is empty and OnDO_Click() still runs.
 				共変.オーダDO処理用 = new 共構_オーダ[Nkosuu];
 				int j = 0;
 
@@ -306,9 +306,9 @@ namespace 電子カルテ
 					}
 				}
 
-				// p is the host's handler that registers 共変.オーダDO処理用 as today's orders; it is
-				// called without a null check, unlike q and u.
-				p();
+				// OnDO_Click is the host's handler that registers 共変.オーダDO処理用 as today's orders; it is
+				// called without a null check, unlike On終了_Click and On患者セット_Click.
+				OnDO_Click();
 
 			}
 			catch (System.Exception ex) 
@@ -387,7 +387,7 @@ namespace 電子カルテ
 					}
 				}
 
-				p();
+				OnDO_Click();
 
 			}
 			catch (System.Exception ex) 
@@ -409,18 +409,18 @@ namespace 電子カルテ
 					{
 						// Cancelling an edit clears the detail rows, collapses the box, resets the
 						// group number to MAXグループ番号 and shows hidden list rows again before
-						// handing over to q.
+						// handing over to On終了_Click.
 						sheet詳細.MaxRows = 0; 
 						this.groupBox詳細.Height = 0;
 						Ms厚生 = "";
 						編集中グループ番号 = MAXグループ番号;
 						sheet一覧_非表示データ表示();
-						if ( q != null) q();
+						if ( On終了_Click != null) On終了_Click();
 					}
 				}
 				else
 				{
-					if ( q != null) q();
+					if ( On終了_Click != null) On終了_Click();
 				}
 				
 			}
@@ -436,7 +436,7 @@ namespace 電子カルテ
 			try
 			{
 
-				r();
+				On編集_Click();
 
 			}
 			catch (System.Exception ex) 
@@ -450,7 +450,7 @@ namespace 電子カルテ
 		{
 			try
 			{
-				t();
+				On戻る_Click();
 			}
 			catch (System.Exception ex) 
 			{
@@ -500,7 +500,7 @@ namespace 電子カルテ
 					共通.Sheet項目取得_文字( sheet一覧, Mc表1_日数フラグ , i, ref 共変.オーダDO処理用[ i ].N31_日数フラグ );			//日数フラグ
 				}
 
-				p();
+				OnDO_Click();
 				
 			}
 			catch (System.Exception ex) 
@@ -597,8 +597,8 @@ namespace 電子カルテ
 				System.Windows.Forms.DialogResult dr = System.Windows.Forms.DialogResult.Cancel;
 				Formセット名称入力 f = new Formセット名称入力();
 				f.Position = System.Windows.Forms.Cursor.Position;
-				// v supplies existing set names to the dialog when the host provides it.
-				if ( v != null ) f.名称Array = v();
+				// On患者セット_名称取得 supplies existing set names to the dialog when the host provides it.
+				if ( On患者セット_名称取得 != null ) f.名称Array = On患者セット_名称取得();
 
 				do
 				{
@@ -641,9 +641,9 @@ namespace 電子カルテ
 						共通.Sheet項目取得_文字( sheet一覧, Mc表1_日数フラグ , i, ref 共変.オーダDO処理用[ i ].N31_日数フラグ );			//日数フラグ
 					}
 
-					// The set name is passed to u only after the array is filled, so the handler
+					// The set name is passed to On患者セット_Click only after the array is filled, so the handler
 					// reads the complete row data.
-					if ( u != null) u( f.セット名称 );
+					if ( On患者セット_Click != null) On患者セット_Click( f.セット名称 );
 					f.Dispose();
 				}
 			}

@@ -98,7 +98,7 @@ namespace 電子カルテ
             | System.Windows.Forms.AnchorStyles.Right));
             this.richInkTextBox2.ImeMode = System.Windows.Forms.ImeMode.Hiragana;
             this.richInkTextBox2.Ink = false;
-            this.richInkTextBox2.InkMode = KarteControl.RichInkTextBox.enumInkMode.Off;
+            this.richInkTextBox2.InkMode = KarteControl.RichInkTextBox.enumInkMode.Marker;
             this.richInkTextBox2.Location = new System.Drawing.Point(7, 26);
             this.richInkTextBox2.MarkerSize = 1;
             this.richInkTextBox2.Name = "richInkTextBox2";
@@ -132,7 +132,7 @@ namespace 電子カルテ
             this.richInkTextBox1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.richInkTextBox1.ImeMode = System.Windows.Forms.ImeMode.Hiragana;
             this.richInkTextBox1.Ink = false;
-            this.richInkTextBox1.InkMode = KarteControl.RichInkTextBox.enumInkMode.Off;
+            this.richInkTextBox1.InkMode = KarteControl.RichInkTextBox.enumInkMode.Marker;
             this.richInkTextBox1.Location = new System.Drawing.Point(0, 0);
             this.richInkTextBox1.MarkerSize = 1;
             this.richInkTextBox1.Name = "richInkTextBox1";

@@ -3,8 +3,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using GrapeCity.Win.ElTabelle;
-using KarteMain.AccessClass;
-using KarteMain.Properties;
 
 namespace 電子カルテ
 {
@@ -14,18 +12,6 @@ namespace 電子カルテ
 	public partial class UserControlオーダ : System.Windows.Forms.UserControl
 	{
 		#region デリゲート定義
-    /// <summary>
-    /// オーダセットボタンイベントの処理を行うメソッドのためのデリゲート
-    /// </summary>
-    public delegate void ButtonHandler(object sender, EventArgs e, bool mode);
-    /// <summary>
-    /// 画面制御系ボタンイベントの処理を行うメソッドのためのデリゲート
-    /// </summary>
-    public delegate void SetTourokuHandler(string ID);
-    /// <summary>
-    /// 画面制御系ボタンイベントの処理を行うメソッドのためのデリゲート
-    /// </summary>
-    public delegate void GetMeishouHandler(string ID, out string strMei);
     #endregion
 
 		#region イベント ---------------------------------

@@ -95,7 +95,7 @@ namespace 電子カルテ
             this.richInkTextBox喫煙アルコール.Font = new Font("ＭＳ Ｐゴシック", 9f, FontStyle.Regular, GraphicsUnit.Point, 0x80);
             this.richInkTextBox喫煙アルコール.ImeMode = ImeMode.Hiragana;
             this.richInkTextBox喫煙アルコール.Ink = false;
-            this.richInkTextBox喫煙アルコール.InkMode = RichInkTextBox.enumInkMode.Capture;
+            this.richInkTextBox喫煙アルコール.InkMode = RichInkTextBox.enumInkMode.Marker;
             this.richInkTextBox喫煙アルコール.Location = new Point(8, 0x10);
             this.richInkTextBox喫煙アルコール.MarkerSize = 1;
             this.richInkTextBox喫煙アルコール.Name = "richInkTextBox喫煙アルコール";
@@ -117,7 +117,7 @@ namespace 電子カルテ
             this.richInkTextBox家族既往歴.Font = new Font("ＭＳ Ｐゴシック", 9f, FontStyle.Regular, GraphicsUnit.Point, 0x80);
             this.richInkTextBox家族既往歴.ImeMode = ImeMode.Hiragana;
             this.richInkTextBox家族既往歴.Ink = false;
-            this.richInkTextBox家族既往歴.InkMode = RichInkTextBox.enumInkMode.Capture;
+            this.richInkTextBox家族既往歴.InkMode = RichInkTextBox.enumInkMode.Marker;
             this.richInkTextBox家族既往歴.Location = new Point(8, 0x10);
             this.richInkTextBox家族既往歴.MarkerSize = 1;
             this.richInkTextBox家族既往歴.Name = "richInkTextBox家族既往歴";
@@ -139,7 +139,7 @@ namespace 電子カルテ
             this.richInkTextBox既往歴.Font = new Font("ＭＳ Ｐゴシック", 9f, FontStyle.Regular, GraphicsUnit.Point, 0x80);
             this.richInkTextBox既往歴.ImeMode = ImeMode.Hiragana;
             this.richInkTextBox既往歴.Ink = false;
-            this.richInkTextBox既往歴.InkMode = RichInkTextBox.enumInkMode.Capture;
+            this.richInkTextBox既往歴.InkMode = RichInkTextBox.enumInkMode.Marker;
             this.richInkTextBox既往歴.Location = new Point(8, 0x10);
             this.richInkTextBox既往歴.MarkerSize = 1;
             this.richInkTextBox既往歴.Name = "richInkTextBox既往歴";
@@ -161,7 +161,7 @@ namespace 電子カルテ
             this.richInkTextBox感染症.Font = new Font("ＭＳ Ｐゴシック", 9f, FontStyle.Regular, GraphicsUnit.Point, 0x80);
             this.richInkTextBox感染症.ImeMode = ImeMode.Hiragana;
             this.richInkTextBox感染症.Ink = false;
-            this.richInkTextBox感染症.InkMode = RichInkTextBox.enumInkMode.Capture;
+            this.richInkTextBox感染症.InkMode = RichInkTextBox.enumInkMode.Marker;
             this.richInkTextBox感染症.Location = new Point(8, 0x10);
             this.richInkTextBox感染症.MarkerSize = 1;
             this.richInkTextBox感染症.Name = "richInkTextBox感染症";
@@ -183,7 +183,7 @@ namespace 電子カルテ
             this.richInkTextBoxアレルギー.Font = new Font("ＭＳ Ｐゴシック", 9f, FontStyle.Regular, GraphicsUnit.Point, 0x80);
             this.richInkTextBoxアレルギー.ImeMode = ImeMode.Hiragana;
             this.richInkTextBoxアレルギー.Ink = false;
-            this.richInkTextBoxアレルギー.InkMode = RichInkTextBox.enumInkMode.Capture;
+            this.richInkTextBoxアレルギー.InkMode = RichInkTextBox.enumInkMode.Marker;
             this.richInkTextBoxアレルギー.Location = new Point(8, 0x10);
             this.richInkTextBoxアレルギー.MarkerSize = 1;
             this.richInkTextBoxアレルギー.Name = "richInkTextBoxアレルギー";
@@ -205,7 +205,7 @@ namespace 電子カルテ
             this.richInkTextBox禁句.Font = new Font("ＭＳ Ｐゴシック", 9f, FontStyle.Regular, GraphicsUnit.Point, 0x80);
             this.richInkTextBox禁句.ImeMode = ImeMode.Hiragana;
             this.richInkTextBox禁句.Ink = false;
-            this.richInkTextBox禁句.InkMode = RichInkTextBox.enumInkMode.Capture;
+            this.richInkTextBox禁句.InkMode = RichInkTextBox.enumInkMode.Marker;
             this.richInkTextBox禁句.Location = new Point(8, 0x10);
             this.richInkTextBox禁句.MarkerSize = 1;
             this.richInkTextBox禁句.Name = "richInkTextBox禁句";

@@ -7,7 +7,6 @@ using System.Collections;
 
 using GrapeCity.Win.ElTabelle;
 
-using KarteReceConnect;
 
 namespace 電子カルテ
 {

@@ -2508,9 +2508,9 @@ namespace 電子カルテ
                 Mi病名Cnt = 0;
                 for (i = 0; i < 共変.病名.Length; i++)
                 {
-                    // Rows whose delete flag equals 有無.あり are excluded both when counting and when
+                    // Rows whose delete flag equals enum有無.あり are excluded both when counting and when
                     // copying.
-                    if (Vs患者ID == 共変.病名[i].N02_患者ID && 共変.病名[i].N15_削除フラグ != 有無.あり.ToString())
+                    if (Vs患者ID == 共変.病名[i].N02_患者ID && 共変.病名[i].N15_削除フラグ != enum有無.あり.ToString())
                     {
                         Mi病名Cnt++;
                     }
@@ -2522,7 +2522,7 @@ namespace 電子カルテ
                     int j = 0;
                     for (i = 0; i < 共変.病名.Length; i++)
                     {
-                        if (Vs患者ID == 共変.病名[i].N02_患者ID && 共変.病名[i].N15_削除フラグ != 有無.あり.ToString())
+                        if (Vs患者ID == 共変.病名[i].N02_患者ID && 共変.病名[i].N15_削除フラグ != enum有無.あり.ToString())
                         {
                             Mk病名[j] = 共変.病名[i];
                             j++;
@@ -2825,6 +2825,26 @@ namespace 電子カルテ
                 共通処理.ErrProc("共通帳票" + "共通帳票_文書取得", e.Message);
                 return (-1);
             }
+        }
+        #endregion
+        #region "内容編集固定行"
+        // Splits the first Vi件数 texts at their line breaks and then every Vi桁数 characters; the lines
+        // replace Vs内容 and their number is returned in Vi行数.
+        private static void 共通帳票_内容編集固定行(ref string[] Vs内容, int Vi件数, ref int Vi行数, int Vi桁数)
+        {
+            System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
+            for (int i = 0; i < Vi件数; i++)
+            {
+                foreach (string s in (Vs内容[i] ?? "").Replace("\r\n", "\n").Split('\n'))
+                {
+                    for (int p = 0; p == 0 || p < s.Length; p += Vi桁数)
+                    {
+                        lines.Add(s.Substring(p, Math.Min(Vi桁数, s.Length - p)));
+                    }
+                }
+            }
+            Vs内容 = lines.ToArray();
+            Vi行数 = lines.Count;
         }
         #endregion
     }

@@ -1432,25 +1432,25 @@ namespace 電子カルテ
 				//array確保
 				switch ((enumCsvFile)ViFileFlg)
 				{
-					case enumCsvFile.薬価ファイル医薬品:
+					case enumCsvFile.厚医薬品:
 						共変.厚医=new 共構_厚医薬品[iCnt];
 						break;
-					case enumCsvFile.薬価ファイル診療行為:
+					case enumCsvFile.厚診療行為:
 						共変.厚診=new 共構_厚診療行為[iCnt];
 						break;
-					case enumCsvFile.薬価ファイル特定器材:
+					case enumCsvFile.厚特定機材:
 						共変.厚特=new 共構_厚特定機材[iCnt];
 						break;
-					case enumCsvFile.薬価ファイル傷病名:
+					case enumCsvFile.厚傷病名:
 						共変.厚傷=new 共構_厚傷病名[iCnt];
 						break;
-					case enumCsvFile.薬価ファイル修飾語:
+					case enumCsvFile.厚修飾語:
 						共変.厚修=new 共構_厚修飾語[iCnt];
 						break;
-					case enumCsvFile.薬価ファイル単位:
+					case enumCsvFile.厚単位:
 						共変.厚単=new 共構_厚単位[iCnt];
 						break;
-					case enumCsvFile.薬価ファイル用法:
+					case enumCsvFile.元用法:
 						共変.元用=new 共構_元用法[iCnt];
 						break;
 					case enumCsvFile.マスタ医療機関:
@@ -1622,13 +1622,13 @@ namespace 電子カルテ
 				{
 					switch ((enumCsvFile)ViFileFlg) 
 					{
-						case enumCsvFile.薬価ファイル医薬品:
-						case enumCsvFile.薬価ファイル診療行為:
-						case enumCsvFile.薬価ファイル特定器材:
-						case enumCsvFile.薬価ファイル傷病名:
-						case enumCsvFile.薬価ファイル修飾語:
-						case enumCsvFile.薬価ファイル単位:
-						case enumCsvFile.薬価ファイル用法:
+						case enumCsvFile.厚医薬品:
+						case enumCsvFile.厚診療行為:
+						case enumCsvFile.厚特定機材:
+						case enumCsvFile.厚傷病名:
+						case enumCsvFile.厚修飾語:
+						case enumCsvFile.厚単位:
+						case enumCsvFile.元用法:
 						case enumCsvFile.文言分類病名:
 						case enumCsvFile.文言問診時期:
 							break;
@@ -1695,7 +1695,7 @@ namespace 電子カルテ
 							{
 								switch ((enumCsvFile)ViFileFlg) 
 								{
-									case enumCsvFile.薬価ファイル医薬品:
+									case enumCsvFile.厚医薬品:
 										// "で囲まれている項目
 										sW_Buff=sW_Buff.Substring(1,sW_Buff.Length - 2);
 										switch (i)
@@ -1710,16 +1710,16 @@ namespace 電子カルテ
 												共変.厚医[idata].N03_医薬品ｺｰﾄﾞ=sW_Buff;
 												break;
 											case 3:
-												共変.厚医[idata].N04_医薬品略称名称_漢字有効桁数=sW_Buff;
+												共変.厚医[idata].N04_医薬品名_漢字有効桁数=sW_Buff;
 												break;
 											case 4:
-												共変.厚医[idata].N05_医薬品略称名称_漢字名称=sW_Buff;
+												共変.厚医[idata].N05_医薬品名_漢字名称=sW_Buff;
 												break;
 											case 5:
-												共変.厚医[idata].N06_医薬品略称名称_ｶﾅ有効桁数=sW_Buff;
+												共変.厚医[idata].N06_医薬品名_ｶﾅ有効桁数=sW_Buff;
 												break;
 											case 6:
-												共変.厚医[idata].N07_医薬品略称名称_ｶﾅ名称=sW_Buff;
+												共変.厚医[idata].N07_医薬品名_ｶﾅ名称=sW_Buff;
 												break;
 											case 7:
 												共変.厚医[idata].N08_単位_ｺｰﾄﾞ=sW_Buff;
@@ -1740,7 +1740,7 @@ namespace 電子カルテ
 												共変.厚医[idata].N13_予備2=sW_Buff;
 												break;
 											case 13:
-												共変.厚医[idata].N14_薬価基準上のｺﾒﾝﾄｺｰﾄﾞ=sW_Buff;
+												共変.厚医[idata].N14_麻毒区分=sW_Buff;
 												break;
 											case 14:
 												共変.厚医[idata].N15_神経破壊剤=sW_Buff;
@@ -1806,7 +1806,7 @@ namespace 電子カルテ
 												break;
 										}
 										break;
-									case enumCsvFile.薬価ファイル診療行為:
+									case enumCsvFile.厚診療行為:
 										sW_Buff=sW_Buff.Substring(1,sW_Buff.Length - 2);
 										switch (i)
 										{
@@ -1865,7 +1865,7 @@ namespace 電子カルテ
 												共変.厚診[idata].N018_調剤報酬識別=sW_Buff;
 												break;
 											case 18:
-												共変.厚診[idata].N019_ｺﾒﾝﾄｺｰﾄﾞ=sW_Buff;
+												共変.厚診[idata].N019_病院診療所区分=sW_Buff;
 												break;
 											case 19:
 												共変.厚診[idata].N020_予備1=sW_Buff;
@@ -1892,7 +1892,7 @@ namespace 電子カルテ
 												共変.厚診[idata].N027_実日数=sW_Buff;
 												break;
 											case 27:
-												共変.厚診[idata].N028_特定疾患処方管理加算識別=sW_Buff;
+												共変.厚診[idata].N028_日数回数=sW_Buff;
 												break;
 											case 28:
 												共変.厚診[idata].N029_医薬品関連区分=sW_Buff;
@@ -2066,7 +2066,7 @@ namespace 電子カルテ
 												共変.厚診[idata].N085_ｺｰﾄﾞ表用番号_ｱﾙﾌｧﾍﾞｯﾄ部=sW_Buff;
 												break;
 											case 85:
-												共変.厚診[idata].N086_ｺｰﾄﾞ表用番号_非ｱﾙﾌｧﾍﾞｯﾄ部_表の種類=sW_Buff;
+												共変.厚診[idata].N086_通知等識別区分=sW_Buff;
 												break;
 											case 86:
 												共変.厚診[idata].N087_変更年月日=sW_Buff;
@@ -2093,19 +2093,19 @@ namespace 電子カルテ
 												共変.厚診[idata].N094_ｺｰﾄﾞ表用番号_非ｱﾙﾌｧﾍﾞｯﾄ部_項番=sW_Buff;
 												break;
 											case 94:
-												共変.厚診[idata].N095_手技料係数=sW_Buff;
+												共変.厚診[idata].N095_告示通知関連番号_ｱﾙﾌｧﾍﾞｯﾄ部=sW_Buff;
 												break;
 											case 95:
-												共変.厚診[idata].N096_材料係数=sW_Buff;
+												共変.厚診[idata].N096_告示通知関連番号_区分番号=sW_Buff;
 												break;
 											case 96:
-												共変.厚診[idata].N097_歯冠修復及び欠損補綴=sW_Buff;
+												共変.厚診[idata].N097_告示通知関連番号_枝番=sW_Buff;
 												break;
 											case 97:
-												共変.厚診[idata].N098_ブリッジ維持管=sW_Buff;
+												共変.厚診[idata].N098_告示通知関連番号_項番=sW_Buff;
 												break;
 											case 98:
-												共変.厚診[idata].N099_年齢加算1_有無=sW_Buff;
+												共変.厚診[idata].N099_告示通知関連番号_その他=sW_Buff;
 												break;
 											case 99:
 												共変.厚診[idata].N100_年齢加算1_下限年齢=sW_Buff;
@@ -2150,7 +2150,7 @@ namespace 電子カルテ
 												break;
 										}
 										break;
-									case enumCsvFile.薬価ファイル特定器材:
+									case enumCsvFile.厚特定機材:
 										sW_Buff=sW_Buff.Substring(1,sW_Buff.Length - 2);
 										switch (i)
 										{
@@ -2164,16 +2164,16 @@ namespace 電子カルテ
 												共変.厚特[idata].N03_特定器材ｺｰﾄﾞ=sW_Buff;
 												break;
 											case 3:
-												共変.厚特[idata].N04_特定器材略称名称_漢字有効桁数=sW_Buff;
+												共変.厚特[idata].N04_特定器材名_漢字有効桁数=sW_Buff;
 												break;
 											case 4:
-												共変.厚特[idata].N05_特定器材略称名称_漢字名称=sW_Buff;
+												共変.厚特[idata].N05_特定器材名_漢字名称=sW_Buff;
 												break;
 											case 5:
-												共変.厚特[idata].N06_特定器材略称名称_ｶﾅ有効桁数=sW_Buff;
+												共変.厚特[idata].N06_特定器材名_ｶﾅ有効桁数=sW_Buff;
 												break;
 											case 6:
-												共変.厚特[idata].N07_特定器材略称名称_ｶﾅ名称=sW_Buff;
+												共変.厚特[idata].N07_特定器材名_ｶﾅ名称=sW_Buff;
 												break;
 											case 7:
 												共変.厚特[idata].N08_単位_ｺｰﾄﾞ=sW_Buff;
@@ -2233,13 +2233,13 @@ namespace 電子カルテ
 												共変.厚特[idata].N26_公表順序番号=sW_Buff;
 												break;
 											case 26:
-												共変.厚特[idata].N27_告示等識別区分=sW_Buff;
+												共変.厚特[idata].N27_予備2=sW_Buff;
 												break;
 											default:
 												break;
 										}
 										break;
-									case enumCsvFile.薬価ファイル傷病名:
+									case enumCsvFile.厚傷病名:
 										sW_Buff=sW_Buff.Substring(1,sW_Buff.Length - 2);
 										switch (i)
 										{
@@ -2331,7 +2331,7 @@ namespace 電子カルテ
 												break;
 										}
 										break;
-									case enumCsvFile.薬価ファイル修飾語:
+									case enumCsvFile.厚修飾語:
 										sW_Buff=sW_Buff.Substring(1,sW_Buff.Length - 2);
 										switch (i)
 										{
@@ -2396,7 +2396,7 @@ namespace 電子カルテ
 												break;
 										}
 										break;
-									case enumCsvFile.薬価ファイル用法:
+									case enumCsvFile.元用法:
 										switch (i)
 										{
 											case 0:
@@ -2412,7 +2412,7 @@ namespace 電子カルテ
 												break;
 										}
 										break;
-									case enumCsvFile.薬価ファイル単位:
+									case enumCsvFile.厚単位:
 										switch (i)
 										{
 											case 0:
@@ -3172,7 +3172,7 @@ namespace 電子カルテ
 				bW_ret=true;
 				switch ((enumCsvFile)ViFileFlg)
 				{
-					case enumCsvFile.薬価ファイル単位:
+					case enumCsvFile.厚単位:
 						for (idata=0; idata < 共変.厚単.Length; idata=idata + 1) 
 						{
 							for (i=0; i < 999; i=i + 1) 
@@ -3185,7 +3185,7 @@ namespace 電子カルテ
 							}
 						}
 						break;
-					case enumCsvFile.薬価ファイル医薬品:
+					case enumCsvFile.厚医薬品:
 						for (idata=0; idata < 共変.厚医.Length; idata=idata + 1) 
 						{
 							for (i=0; i < 999; i=i + 1) 
@@ -3198,7 +3198,7 @@ namespace 電子カルテ
 							}
 						}
 						break;
-					case enumCsvFile.薬価ファイル特定器材:
+					case enumCsvFile.厚特定機材:
 						for (idata=0; idata < 共変.厚特.Length; idata=idata + 1) 
 						{
 							for (i=0; i < 999; i=i + 1) 

@@ -156,9 +156,9 @@ namespace 電子カルテ
 				// Only the job type at index 4 of 共定.職種 opens the settings as the accounting
 				// department. Every other job type opens them as in-hospital staff.
 				if (ユーザ種類 == 共定.職種[4])
-					利用者 = 使用者種別.医事課;
+					利用者 = 使用者種別.管理者;
 				else
-					利用者 = 使用者種別.院内;
+					利用者 = 使用者種別.その他;
 
 				帳票印刷設定.使用者設定(利用者);
 				// The dialog is modal to the parent form and is disposed here once it closes.
