@@ -127,7 +127,7 @@ namespace 電子カルテ
                         caption = "電子カルテを終了します。";
                         MessageBox.Show(caption, "",
                                      MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                        System.Windows.Forms.Application.Exit();
+                        this.BeginInvoke(new MethodInvoker(System.Windows.Forms.Application.Exit));
                         return;
                     }
                 }
@@ -147,8 +147,9 @@ namespace 電子カルテ
                     MessageBox.Show(caption, "",
                                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     // The new location is written before exiting, so it takes effect on the next
-                    // start.
-                    System.Windows.Forms.Application.Exit();
+                    // start. The exit waits until the screen change (at start, FormMain_Load) is done:
+                    // under Mono an exit inside Load ends in an unhandled exception.
+                    this.BeginInvoke(new MethodInvoker(System.Windows.Forms.Application.Exit));
                 }
                 else
                 {
