@@ -87,6 +87,8 @@ namespace 電子カルテ
 			this.richInkTextBox1.Text = "";
 			this.richInkTextBox1.UndoBuffChanged += new KarteControl.RichInkTextBox.BuffChangeHandler(this.richInkTextBox1_UndoBuffChanged);
 			this.richInkTextBox1.RedoBuffChanged += new KarteControl.RichInkTextBox.BuffChangeHandler(this.richInkTextBox1_RedoBuffChanged);
+			this.richInkTextBox1.OnSelect += new KarteControl.RichInkTextBox.SelectHandler(this.richInkTextBox1_OnSelect);
+			this.richInkTextBox1.OnFocus += new KarteControl.RichInkTextBox.FocusHandler(this.richInkTextBox1_OnFocus);
 			// 
 			// UserControl診療
 			// 

@@ -199,7 +199,7 @@ namespace 電子カルテ
         /// </summary>
         /// <param name="ViFileFlg"></param>
         /// <param name="VsSql"></param>
-        public static void 登録更新(int ViFileFlg, string VsSql)
+        public static void 登録更新(int ViFileFlg, string VsSql, params object[] Vaパラメータ)
         {
             String msg = "";
             const int CCiFlg = 2;
@@ -216,7 +216,7 @@ namespace 電子カルテ
 
                 //DataAdapter作成
 
-                DataAdapter作成(ViFileFlg, ref oleda, VsSql);
+                DataAdapter作成(ViFileFlg, ref oleda, VsSql, Vaパラメータ);
 
                 //データ取得
                 DataSet ds = new DataSet();
@@ -450,7 +450,7 @@ namespace 電子カルテ
         /// <param name="da"></param>
         /// <param name="VsSql"></param>
         /// <returns></returns>
-        private static void DataAdapter作成(int ViFileFlg, ref OleDbDataAdapter da, string VsSql)
+        private static void DataAdapter作成(int ViFileFlg, ref OleDbDataAdapter da, string VsSql, params object[] Vaパラメータ)
         {
             try
             {
@@ -508,6 +508,11 @@ namespace 電子カルテ
                 OleDbCommand cmd = new OleDbCommand();
                 cmd.Connection = con;
                 cmd.CommandText = VsSql;
+                // the values of the SQL's ? marks, in their order
+                foreach (object v in Vaパラメータ)
+                {
+                    cmd.Parameters.AddWithValue("?", v);
+                }
 
                 da.SelectCommand = cmd;
 

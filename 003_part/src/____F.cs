@@ -47,6 +47,24 @@ namespace 電子カルテ
 			return Vs値.Replace("'","''");
 		}
 		
+		/// <summary>
+		/// A rich text (RTF) or memo value kept in one CSV field: its line breaks and commas would split the row, so they are
+		/// written as control characters, which such text does not hold, and CsvRead turns them back (CSV値復元).
+		/// </summary>
+		public static string CSV値変換(string Vs値)
+		{
+			if (Vs値 == null) 
+			{
+				return Vs値;
+			}
+			return Vs値.Replace("\r","\x01").Replace("\n","\x02").Replace(",","\x03");
+		}
+		
+		public static string CSV値復元(string Vs値)
+		{
+			return Vs値.Replace("\x01","\r").Replace("\x02","\n").Replace("\x03",",");
+		}
+		
 		public static void Csv名取得(int ViFileFlg,out string fName, int ViReadWiteFlg)
 		{
 			fName="";
@@ -861,7 +879,7 @@ namespace 電子カルテ
 						{
 							sW内容="";
 							sW内容=sW内容 + 共変.サマリ[i].N01_患者ID + ",";
-							sW内容=sW内容 + 共変.サマリ[i].N02_サマリ + ",";
+							sW内容=sW内容 + CSV値変換(共変.サマリ[i].N02_サマリ) + ",";
 							sW内容=sW内容 + 共変.サマリ[i].N03_サマリ日付 + ",";
 							sW内容=sW内容 + 共変.サマリ[i].N04_サマリGO日付 + ",";
 							sW内容=sW内容 + 共変.サマリ[i].N05_データ変更日時 + ",";
@@ -912,7 +930,7 @@ namespace 電子カルテ
 							sW内容="";
 							sW内容=sW内容 + 共変.プロブレム[i].N01_プロブレムID + ",";
 							sW内容=sW内容 + 共変.プロブレム[i].N02_患者ID + ",";
-							sW内容=sW内容 + 共変.プロブレム[i].N03_プロブレム + ",";
+							sW内容=sW内容 + CSV値変換(共変.プロブレム[i].N03_プロブレム) + ",";
 							sW内容=sW内容 + 共変.プロブレム[i].N04_カルテNO + ",";
 							sW内容=sW内容 + 共変.プロブレム[i].N06_表示順 + ",";
 							sW内容=sW内容 + 共変.プロブレム[i].N07_データ変更日時 + ",";
@@ -931,11 +949,11 @@ namespace 電子カルテ
 							sW内容=sW内容 + 共変.紹介状[i].N04_紹介先診療科 + ",";
 							sW内容=sW内容 + 共変.紹介状[i].N05_紹介先医師 + ",";
 							sW内容=sW内容 + 共変.紹介状[i].N06_医師ID + ",";
-							sW内容=sW内容 + 共変.紹介状[i].N07_主訴 + ",";
-							sW内容=sW内容 + 共変.紹介状[i].N08_目的 + ",";
-							sW内容=sW内容 + 共変.紹介状[i].N09_経過 + ",";
-							sW内容=sW内容 + 共変.紹介状[i].N10_処方 + ",";
-							sW内容=sW内容 + 共変.紹介状[i].N11_コメント + ",";
+							sW内容=sW内容 + CSV値変換(共変.紹介状[i].N07_主訴) + ",";
+							sW内容=sW内容 + CSV値変換(共変.紹介状[i].N08_目的) + ",";
+							sW内容=sW内容 + CSV値変換(共変.紹介状[i].N09_経過) + ",";
+							sW内容=sW内容 + CSV値変換(共変.紹介状[i].N10_処方) + ",";
+							sW内容=sW内容 + CSV値変換(共変.紹介状[i].N11_コメント) + ",";
 							sW内容=sW内容 + 共変.紹介状[i].N12_カルテNO + ",";
 							sW内容=sW内容 + 共変.紹介状[i].N14_データ変更日時 + ",";
 							sW内容=sW内容 + 共変.紹介状[i].N15_データ変更者ID + ",";
@@ -962,7 +980,7 @@ namespace 電子カルテ
 							sW内容=sW内容 + 共変.診断書[i].N02_患者ID + ",";
 							sW内容=sW内容 + 共変.診断書[i].N03_医師ID + ",";
 							sW内容=sW内容 + 共変.診断書[i].N04_タイトル + ",";
-							sW内容=sW内容 + 共変.診断書[i].N05_内容 + ",";
+							sW内容=sW内容 + CSV値変換(共変.診断書[i].N05_内容) + ",";
 							sW内容=sW内容 + 共変.診断書[i].N06_カルテNO + ",";
 							sW内容=sW内容 + 共変.診断書[i].N08_データ変更日時 + ",";
 							sW内容=sW内容 + 共変.診断書[i].N09_データ変更者ID + ",";
@@ -989,7 +1007,7 @@ namespace 電子カルテ
 							sW内容=sW内容 + 共変.文書[i].N02_患者ID + ",";
 							sW内容=sW内容 + 共変.文書[i].N03_医師ID + ",";
 							sW内容=sW内容 + 共変.文書[i].N04_タイトル + ",";
-							sW内容=sW内容 + 共変.文書[i].N05_内容 + ",";
+							sW内容=sW内容 + CSV値変換(共変.文書[i].N05_内容) + ",";
 							sW内容=sW内容 + 共変.文書[i].N06_カルテNO + ",";
 							sW内容=sW内容 + 共変.文書[i].N08_データ変更日時 + ",";
 							sW内容=sW内容 + 共変.文書[i].N09_データ変更者ID + ",";
@@ -1168,13 +1186,13 @@ namespace 電子カルテ
 				Vs内容="";
 				Vs内容=Vs内容 + VkData.N01_患者ID + ",";
 				Vs内容=Vs内容 + VkData.N02_栞 + ",";
-				Vs内容=Vs内容 + VkData.N03_禁忌 + ",";
-				Vs内容=Vs内容 + VkData.N04_アレルギー + ",";
-				Vs内容=Vs内容 + VkData.N05_感染症 + ",";
-				Vs内容=Vs内容 + VkData.N06_既往歴 + ",";
-				Vs内容=Vs内容 + VkData.N07_家族既往歴 + ",";
-				Vs内容=Vs内容 + VkData.N08_喫煙_アルコール + ",";
-				Vs内容=Vs内容 + VkData.N09_備忘録 + ",";
+				Vs内容=Vs内容 + CSV値変換(VkData.N03_禁忌) + ",";
+				Vs内容=Vs内容 + CSV値変換(VkData.N04_アレルギー) + ",";
+				Vs内容=Vs内容 + CSV値変換(VkData.N05_感染症) + ",";
+				Vs内容=Vs内容 + CSV値変換(VkData.N06_既往歴) + ",";
+				Vs内容=Vs内容 + CSV値変換(VkData.N07_家族既往歴) + ",";
+				Vs内容=Vs内容 + CSV値変換(VkData.N08_喫煙_アルコール) + ",";
+				Vs内容=Vs内容 + CSV値変換(VkData.N09_備忘録) + ",";
 				Vs内容=Vs内容 + VkData.N10_データ変更日時 + ",";
 				Vs内容=Vs内容 + VkData.N11_データ変更者ID;
 				LogWrite(1,"CsvWrite_患者属性設定 end");
@@ -1197,7 +1215,7 @@ namespace 電子カルテ
 				Vs内容=Vs内容 + VkData.N04_受診日 + ",";
 				Vs内容=Vs内容 + VkData.N05_診療科 + ",";
 				Vs内容=Vs内容 + VkData.N06_医師ID + ",";
-				Vs内容=Vs内容 + VkData.N07_SOAP + ",";
+				Vs内容=Vs内容 + CSV値変換(VkData.N07_SOAP) + ",";
 				Vs内容=Vs内容 + VkData.N11_身長 + ",";
 				Vs内容=Vs内容 + VkData.N12_体重 + ",";
 				Vs内容=Vs内容 + VkData.N13_BMI + ",";
@@ -1691,6 +1709,7 @@ namespace 電子カルテ
 								sW_Buff=sW_str;
 								iW_data=sW_dataName.Length + 1;
 							}
+							sW_Buff=CSV値復元(sW_Buff);
 							if (sW_dataName != "") 
 							{
 								switch ((enumCsvFile)ViFileFlg) 

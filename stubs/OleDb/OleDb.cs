@@ -32,6 +32,24 @@ namespace System.Data.OleDb
     {
         public OleDbConnection Connection { get; set; }
         public string CommandText { get; set; }
+        public OleDbParameterCollection Parameters { get; } = new OleDbParameterCollection();
+
+        // An SQLite command with this command's text and the values of its ? marks.
+        internal SqliteCommand Create(SqliteConnection con)
+        {
+            SqliteCommand cmd = new SqliteCommand(CommandText, con);
+            foreach (object v in Parameters.Values)
+                cmd.Parameters.Add(new SqliteParameter { Value = v });
+            return cmd;
+        }
+    }
+
+    // As with Jet, parameters are positional: the name is not used.
+    public class OleDbParameterCollection
+    {
+        internal readonly List<object> Values = new List<object>();
+
+        public void AddWithValue(string parameterName, object value) => Values.Add(value);
     }
 
     public class OleDbDataAdapter
@@ -42,7 +60,7 @@ namespace System.Data.OleDb
         public int Fill(DataSet dataSet, string srcTable)
         {
             using (SqliteConnection con = SelectCommand.Connection.Open())
-            using (SqliteCommand cmd = new SqliteCommand(SelectCommand.CommandText, con))
+            using (SqliteCommand cmd = SelectCommand.Create(con))
             using (SqliteDataReader r = cmd.ExecuteReader())
             {
                 DataTable schema = r.GetSchemaTable();
@@ -109,7 +127,7 @@ namespace System.Data.OleDb
         {
             if (table == null)
             {
-                using (SqliteCommand sel = new SqliteCommand(adapter.SelectCommand.CommandText, con))
+                using (SqliteCommand sel = adapter.SelectCommand.Create(con))
                 using (SqliteDataReader r = sel.ExecuteReader(CommandBehavior.SchemaOnly))
                     foreach (DataRow c in r.GetSchemaTable().Rows)
                     {
