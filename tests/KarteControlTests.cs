@@ -9,7 +9,7 @@ using Xunit;
 public class KarteControlTests
 {
 	/// <summary>A mouse stroke with the left button, sent to the box's window as the X server's input arrives under Mono.</summary>
-	static void Stroke(RichInkTextBox box, params int[] xy)
+	internal static void Stroke(RichInkTextBox box, params int[] xy)
 	{
 		MethodInfo send = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI")
 			.GetMethods(BindingFlags.Static | BindingFlags.NonPublic)

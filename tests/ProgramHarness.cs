@@ -54,7 +54,8 @@ sealed class ProgramHarness : IDisposable
 	{
 		foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
 		{
-			if (f == Main || !f.Visible || !seen.Add(f)) continue;
+			// the windows of a consultation stay open: the test works them
+			if (f == Main || !f.Visible || !seen.Add(f) || f is KarteControl.KarteForm || f is KarteControl.FloatingToolBar) continue;
 			bool box = f.GetType().Name == "MessageBoxForm";
 			object answer = Answers.Count > 0 && (Answers.Peek() is string) == box ? Answers.Dequeue() : null;
 			if (box)

@@ -12,7 +12,7 @@ public class ProgramTests
 {
 	static Sheet Sheet(ProgramHarness p, string screen, string sheet = "sheet全体") => Get<Sheet>(p.Screen<UserControl>(screen), sheet);
 
-	static ProgramHarness LoggedIn(string id = "d1", string password = "dpass")
+	internal static ProgramHarness LoggedIn(string id = "d1", string password = "dpass")
 	{
 		var p = new ProgramHarness().Start();
 		p.Login(id, password);
@@ -40,7 +40,7 @@ public class ProgramTests
 	}
 
 	/// <summary>A new patient typed on the registration screen (患者 → 新規患者登録) and saved.</summary>
-	static void Register(ProgramHarness p, string id, string name, string birth = "19800102")
+	internal static void Register(ProgramHarness p, string id, string name, string birth = "19800102")
 	{
 		p.Menu("menuItem患者登録");
 		Sheet s = Sheet(p, "userControl患者登録1");
@@ -49,7 +49,7 @@ public class ProgramTests
 		Finish(p, "userControl患者登録1");
 	}
 
-	static 共構_受付 Reception(string id)
+	internal static 共構_受付 Reception(string id)
 	{
 		Assert.True(共通DB.検索(301, true));
 		return 共変.受付一覧.FirstOrDefault(r => r.N01_患者ID == id);
@@ -63,7 +63,7 @@ public class ProgramTests
 
 	/// <summary>The reception dialog (Form項目入力 hosting UserControl患者受付): picks a doctor (index in its list,
 	/// 0 = none) unless in 伝言 mode, sets the message, then OK.</summary>
-	static Action<Form> ReceptionDialog(int doctor, string message) => f =>
+	internal static Action<Form> ReceptionDialog(int doctor, string message) => f =>
 	{
 		var panel = (UserControl患者受付)f.Controls.Find("userControl患者受付1", true)[0];
 		var doctors = Get<ComboBox>(panel, "comboBox担当医師");

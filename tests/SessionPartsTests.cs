@@ -20,10 +20,9 @@ public class SessionPartsTests
 		return p;
 	}
 
-	/// <summary>Shows a window of the session as its host does; the harness takes it as seen, not as a dialog to close.</summary>
+	/// <summary>Shows a window of the session as its host does.</summary>
 	static T Shown<T>(ProgramHarness p, T form) where T : Form
 	{
-		p.Answers.Enqueue(new Action<Form>(f => { }));
 		form.Show();
 		p.Pump(100);
 		return form;

@@ -73,7 +73,7 @@ namespace 電子カルテ
 			// 
 			// Form診療メニュー
 			// 
-			this.ClientSize = new System.Drawing.Size(640, 0);
+			this.ClientSize = new System.Drawing.Size(640, 24);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
 			this.Menu = this.mainMenu1;
 			this.Name = "Form診療メニュー";
@@ -142,7 +142,7 @@ namespace 電子カルテ
 				}
 				共変.環境.診療カルテNO = string.Format("{0:000000}", iNO + 1);
 				共変.環境.診療カルテ枝番 = "0";
-				共変.環境.診療年月日 = 共通処理.現在時刻取得(enum現在時.年月日);
+				共変.環境.診療年月日 = 共変.環境.マシン起動年月日;
 				共変.カルテ = new 共構_カルテ[0];
 				共変.オーダ = new 共構_オーダ[0];
 			}
@@ -255,6 +255,8 @@ namespace 電子カルテ
 			{
 				floatingToolBar1.SetFormat(frm診療録.userControl診療1.richInkTextBox1);
 				floatingToolBar1.SinryozuOK();
+				floatingToolBar1.StartPosition = FormStartPosition.Manual;
+				floatingToolBar1.Location = new Point(this.Right, 0);
 				floatingToolBar1.Show();
 			}
 		}

@@ -408,7 +408,7 @@ namespace 電子カルテ
                         function_return_value = dt.ToString("G");
                         break;
                     case enum現在時.YYYYMMDDHHMMSSMMM:
-                        function_return_value = string.Format("{0:yyyyMMddHHmmssMMM}", dt);
+                        function_return_value = string.Format("{0:yyyyMMddHHmmssfff}", dt);
                         break;
                 }
                 return function_return_value;
