@@ -39,6 +39,25 @@ namespace KarteControl
             get { return _Combo; }
             set { _Combo = value; }
         }
+        /// <summary>
+        /// The answer given to the item (KarteConsult.Answer) and whether its tick box is on; kept
+        /// with the patient's copy of a set.
+        /// </summary>
+        private string _Answer;
+        [XmlAttribute("回答")]
+        public string Answer
+        {
+            get { return _Answer; }
+            set { _Answer = value; }
+        }
+
+        private bool _Checked;
+        [XmlAttribute("チェック")]
+        public bool Checked
+        {
+            get { return _Checked; }
+            set { _Checked = value; }
+        }
         public Data()
         {
             //コンストラクタ

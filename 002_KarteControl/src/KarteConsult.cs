@@ -319,6 +319,47 @@ namespace KarteControl
 			{
 				return checkBox1.Checked;
 			}
+			set
+			{
+				checkBox1.Checked = value;
+			}
+		}
+
+		/// <summary>
+		/// The answer alone, as the answer control of the mode holds it: the number typed, the
+		/// list entry chosen, or the text of the yes/no button that is on ("" when neither is).
+		/// </summary>
+		public string Answer
+		{
+			get
+			{
+				switch (_EditMode)
+				{
+					case enumEditMode.Mode数値 :
+						return textBox数値入力.Text;
+					case enumEditMode.Modeコンボ :
+						return comboBox1.Text;
+					default :
+						return radioButton1.Checked ? radioButton1.Text : radioButton2.Checked ? radioButton2.Text : "";
+				}
+			}
+			set
+			{
+				if(value == null) return;
+				switch (_EditMode)
+				{
+					case enumEditMode.Mode数値 :
+						textBox数値入力.Text = value;
+						break;
+					case enumEditMode.Modeコンボ :
+						comboBox1.SelectedIndex = comboBox1.Items.IndexOf(value);
+						break;
+					case enumEditMode.Modeラジオ :
+						radioButton1.Checked = value == radioButton1.Text;
+						radioButton2.Checked = value == radioButton2.Text;
+						break;
+				}
+			}
 		}
 
 		public int ControlWidth

@@ -261,6 +261,8 @@ namespace KarteControl
                 kr.Unit = SetData.DataCollection[i].Unit;
                 kr.SetComboData(SetData.DataCollection[i].Combo);
                 kr.EditMode = SetData.DataCollection[i].Mode;
+                kr.Answer = SetData.DataCollection[i].Answer;
+                kr.IsChecked = SetData.DataCollection[i].Checked;
                 kr.TabIndex = karteToolMonsin1.TabIndex  + i + 1;
                 kr.OnSelect += new KarteConsult.SelectHandler(kc_OnSelect);
                 kr.OnSuutiDubbleClick += new KarteConsult.SuutiDubbleClickHandler(kc_OnSuutiDubbleClick);
@@ -292,6 +294,8 @@ namespace KarteControl
                 data.Mode = kr.EditMode;
                 data.Unit = kr.Unit;
                 data.Combo = kr.GetComboData();
+                data.Answer = kr.Answer;
+                data.Checked = kr.IsChecked;
                 set.Add(data);
             }
 

@@ -356,6 +356,7 @@ namespace KarteControl
 				node.Nodes[node.Nodes.Count - 1].EnsureVisible();
 				node.ExpandAll();
 				Set _Set = new Set();
+				_Set.SetName = "新規セット";
 				// Registers the new set under its handle after it is added, so the set is saved
 				// even if it is never edited.
 				TreeData.Add(node.Nodes[node.Nodes.Count - 1].Handle, _Set);
