@@ -38,7 +38,7 @@ public class QuestionnaireTests
 		return k;
 	}
 
-	static string Describe(Set set) => string.Join(";", set.DataCollection.Select(d => d.Mode + "," + d.Text + "," + d.Unit + "," + string.Join("/", d.Combo ?? new string[0])));
+	static string Describe(Set set) => string.Join(";", set.DataCollection.Select(d => d.Mode + "," + d.Text + "," + d.Unit + "," + string.Join("/", d.Combo ?? new string[0]) + "=" + d.Answer));
 
 	/// <summary>文言問診 on the maintenance menu: a category and a set made with the tree's toolbar, a number item, a list
 	/// item with its choices typed in the entry editor, and a yes/no item; saved on 戻る, they come back as made.</summary>
@@ -91,7 +91,7 @@ public class QuestionnaireTests
 			Assert.Equal("Vital", category.Text);
 			Assert.Equal(new[] { "Cold", "新規セット" }, category.Nodes.Cast<TreeNode>().Select(n => n.Text));
 			Select(c, category.Nodes[0]);
-			Assert.Equal("Mode数値,Temp,C,;Modeコンボ,Since,,today/2 days/a week;Modeラジオ,Cough,,",
+			Assert.Equal("Mode数値,Temp,C,=;Modeコンボ,Since,,today/2 days/a week=today;Modeラジオ,Cough,,=",
 				Describe(Get<KarteMonsin>(c, "karteMonsin1").GetSetData()));
 			Select(c, category.Nodes[1]);
 			Assert.Equal(new[] { "Fever" }, Items(c).Select(k => k.Text));

@@ -352,7 +352,8 @@ namespace KarteControl
 						textBox数値入力.Text = value;
 						break;
 					case enumEditMode.Modeコンボ :
-						comboBox1.SelectedIndex = comboBox1.Items.IndexOf(value);
+						// an answer that is not among the entries keeps SetComboData's first entry
+						if(comboBox1.Items.IndexOf(value) >= 0) comboBox1.SelectedIndex = comboBox1.Items.IndexOf(value);
 						break;
 					case enumEditMode.Modeラジオ :
 						radioButton1.Checked = value == radioButton1.Text;
