@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -32,11 +33,27 @@ public class SessionTests
 		return p.Screen<Form診療メニュー>("frm診療メニュー");
 	}
 
-	static T Window<T>(Form診療メニュー menu, string field) => Get<T>(menu, field);
-
 	static void End(Form診療メニュー menu, string item)
 	{
 		Get<MainMenu>(menu, "mainMenu1").MenuItems[1].MenuItems.Cast<MenuItem>().First(i => i.Text == item).PerformClick();
+	}
+
+	static RichInkTextBox ChartText(Form診療メニュー menu) => Get<Form診療録>(menu, "frm診療録").userControl診療1.richInkTextBox1;
+
+	/// <summary>A 診療 session in which the chart text is typed, then ended as 診療済.</summary>
+	static void Consultation(ProgramHarness p, string text)
+	{
+		var menu = Session(p, "menuItem患者診療");
+		ChartText(menu).Text = text;
+		End(menu, "診療済");
+		p.Pick("1001");
+	}
+
+	static string[] Charts()
+	{
+		共変.環境.患者ID = "1001";
+		共通処理F.CsvRead(244);
+		return 共変.カルテ履歴.Select(k => k.N02_カルテNO + "_" + k.N03_修正NO + ":" + new RichInkTextBox { Rtf = k.N07_SOAP }.Text.TrimEnd()).ToArray();
 	}
 
 	[Fact]
@@ -45,28 +62,126 @@ public class SessionTests
 		using (var p = Received())
 		{
 			var menu = Session(p, "menuItem患者診療");
-			var chart = Window<Form診療録>(menu, "frm診療録");
-			Assert.Empty(p.Messages);
-			Assert.True(chart.Visible, "chart");
-			var text = chart.userControl診療1.richInkTextBox1;
+			Assert.True(Get<Form診療録>(menu, "frm診療録").Visible);
+			var text = ChartText(menu);
 			text.Text = "Headache, since 2 days";
 			text.Ink = true;
 			KarteControlTests.Stroke(text, 10, 10, 50, 30, 90, 20);
+			byte[] ink = text.myInkOverlay.Ink.Save();
+			// a temperature on a new row of the vitals table, typed in the value dialog
+			var vitals = Get<UserControlバイタル>(Get<Formバイタル>(menu, "frmバイタル"), "userControlバイタル1");
+			var bar = Get<ToolBar>(Get<UserControl>(vitals, "karteToolMonsin1"), "toolBar1");
+			typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.Instance | BindingFlags.NonPublic)
+				.Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(bar.Buttons.Cast<ToolBarButton>().First(b => b.ImageIndex == 3)) });
+			p.Answers.Enqueue(new Action<Form>(f => { f.Controls.Find("textBox値", true)[0].Text = "37.5"; Click(f, "buttonOK"); }));
+			Raise(Get<Sheet>(vitals, "VitalSheet"), "OnDoubleClick", EventArgs.Empty);
 
 			End(menu, "診療済");
-			p.Pump(200);
-			Assert.True(p.Main.Visible, "main");
+			Assert.True(p.Main.Visible);
 			Assert.Equal("診療済", ProgramTests.Reception("1001").N03_状態);
-			string day = 共変.環境.マシン起動年月日;
-			Assert.NotNull(p.Read(@"data\患者\1001\カルテ履歴.CSV"));
-			Assert.True(File.Exists(Path.Combine(p.Dir.Path, "data/患者/1001/" + day + "/ペンデータ_000001_0.csv.CSV")), "ink");
+			Assert.Equal(new[] { "000001_0:Headache, since 2 days" }, Charts());
+			// the chart's own files, as the next session reads them
+			共変.環境.診療カルテNO = "000001";
+			共変.環境.診療カルテ枝番 = "0";
+			共変.環境.診療年月日 = 共変.環境.マシン起動年月日;
+			共通処理F.CsvRead(210);
+			Assert.Equal("37.5", 共変.バイタル.Single().N05_体温);
+			var loaded = new RichInkTextBox();
+			共通処理F.Csv名取得(221, out string inkFile, 1);
+			loaded.LoadInkData(inkFile);
+			Assert.Equal(ink, loaded.myInkOverlay.Ink.Save());
+		}
+	}
 
-			// the chart reads back as the program reads it
+	[Fact]
+	public void AnAddendumIsTheNextRevisionOfTheChosenChartWhichStaysAsItWas()
+	{
+		using (var p = Received())
+		{
+			Consultation(p, "First visit");
+			Consultation(p, "Second visit");
+			p.Menu("menuItem患者追記");
+			var pick = p.Screen<UserControl追記カルテ選択>("userControl追記カルテ選択1");
+			Assert.True(pick.Visible);
+			var list = Get<ListView>(pick, "listView一覧");
+			Assert.Equal(new[] { "000002", "000001" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+			list.Items[1].Selected = true;
+			Click(pick, "buttonＯＫ");
+			p.Pump(200);
+			var menu = p.Screen<Form診療メニュー>("frm診療メニュー");
+			var text = ChartText(menu);
+			Assert.Equal("First visit", text.Text.TrimEnd());
+			text.Text = text.Text.TrimEnd() + " Addendum";
+			End(menu, "保存して終了");
+			Assert.Equal(new[] { "000001_0:First visit", "000001_1:First visit Addendum", "000002_0:Second visit" }, Charts());
+			// the visit keeps its status
+			Assert.Equal("診療済", ProgramTests.Reception("1001").N03_状態);
+		}
+	}
+
+	[Fact]
+	public void ViewingShowsTheLastChartReadOnlyAndWritesNothing()
+	{
+		using (var p = Received())
+		{
+			Consultation(p, "Seen today");
+			string[] Files() => Directory.GetFiles(Path.Combine(p.Dir.Path, "data/患者/1001"), "*", SearchOption.AllDirectories)
+				.Select(f => f + File.GetLastWriteTimeUtc(f).Ticks).OrderBy(f => f).ToArray();
+			string[] before = Files();
+			var menu = Session(p, "menuItem患者閲覧");
+			var text = ChartText(menu);
+			Assert.Equal("Seen today", text.Text.TrimEnd());
+			Assert.True(text.ReadOnly);
+			Assert.True(Get<Formオーダー>(menu, "frmオーダー").Lock);
+			Assert.Equal(new[] { "終了" }, Get<MainMenu>(menu, "mainMenu1").MenuItems[1].MenuItems.Cast<MenuItem>().Select(i => i.Text));
+			End(menu, "終了");
+			Assert.True(p.Main.Visible);
+			Assert.Equal(before, Files());
+		}
+	}
+
+	[Fact]
+	public void AttributesModeShowsOnlyItsWindowAndSavesIt()
+	{
+		using (var p = Received())
+		{
+			var menu = Session(p, "menuItem患者属性");
+			var windows = Get<KarteForm[]>(menu, "Ma画面");
+			Assert.Equal(new[] { "患者属性" }, windows.Where(w => w.Visible).Select(w => w.Text));
+			var attributes = Get<UserControl患者属性>(Get<Form患者属性>(menu, "frm患者属性"), "userControl患者属性1");
+			Get<RichInkTextBox>(attributes, "richInkTextBoxアレルギー").Text = "Penicillin, 2019";
+			End(menu, "保存して終了");
 			共変.環境.患者ID = "1001";
-			共通処理F.CsvRead(244);
-			Assert.Single(共変.カルテ履歴);
-			var box = new RichInkTextBox { Rtf = 共変.カルテ履歴[0].N07_SOAP };
-			Assert.Equal("Headache, since 2 days", box.Text.TrimEnd());
+			共通処理F.CsvRead(203);
+			Assert.Equal("Penicillin, 2019", new RichInkTextBox { Rtf = 共変.患者属性.Single().N04_アレルギー }.Text.TrimEnd());
+			Assert.Empty(Charts());
+		}
+	}
+
+	[Fact]
+	public void ASavedLayoutPlacesTheWindowsOfTheNextSession()
+	{
+		using (var p = Received())
+		{
+			p.Menu("menuItemレイアウト設定");
+			p.Pump(200);
+			var menu = p.Screen<Form診療メニュー>("frm診療メニュー");
+			Assert.All(Get<KarteForm[]>(menu, "Ma画面"), w => Assert.True(w.Visible));
+			var vitals = Get<Formバイタル>(menu, "frmバイタル");
+			vitals.Location = new Point(300, 200);
+			vitals.Size = new Size(500, 320);
+			Get<Formサマリー>(menu, "frmサマリー").Visible = false;
+			End(menu, "レイアウト保存");
+			Assert.True(p.Main.Visible);
+
+			p.Pick("1001");
+			menu = Session(p, "menuItem患者診療");
+			vitals = Get<Formバイタル>(menu, "frmバイタル");
+			Assert.True(vitals.Visible);
+			Assert.Equal(new Rectangle(300, 200, 500, 320), vitals.Bounds);
+			Assert.False(Get<Formサマリー>(menu, "frmサマリー").Visible);
+			End(menu, "診療中");
+			Assert.Equal("診療中", ProgramTests.Reception("1001").N03_状態);
 		}
 	}
 }

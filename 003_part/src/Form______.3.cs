@@ -37,6 +37,8 @@ namespace 電子カルテ
 		private Form承認履歴 frm承認履歴;
 		private KarteForm frm病名;
 		private UserControl病名 userControl病名1;
+		private KarteForm frm問診;
+		private UserControl問診入力 userControl問診入力1;
 		private Form診療図 frm診療図 = null;
 		private FloatingToolBar floatingToolBar1;
 		/// <summary> the windows in the order of their IDs in the layout file </summary>
@@ -184,14 +186,11 @@ namespace 電子カルテ
 			frm検査画像.frm診療録 = frm診療録;
 			frm承認履歴 = new Form承認履歴(frm診療録);
 			userControl病名1 = new UserControl病名();
-			userControl病名1.Dock = DockStyle.Fill;
-			frm病名 = new KarteForm();
-			frm病名.ClientSize = new Size(600, 400);
-			frm病名.FormBorderStyle = FormBorderStyle.SizableToolWindow;
-			frm病名.ShowInTaskbar = false;
-			frm病名.Text = "病名";
-			frm病名.Controls.Add(userControl病名1);
-			frm病名.Owner = frm診療録;
+			frm病名 = 画面作成(userControl病名1, "病名");
+			userControl問診入力1 = new UserControl問診入力();
+			userControl問診入力1.EditMode = false;
+			userControl問診入力1.event画面遷移 += new EventHandler(this.userControl問診入力1_event画面遷移);
+			frm問診 = 画面作成(userControl問診入力1, "問診");
 
 			frmオーダー履歴.frmオーダー = frmオーダー;
 			frm処方暦.frmオーダー = frmオーダー;
@@ -207,7 +206,7 @@ namespace 電子カルテ
 			frm診療録.userControl診療1.floatingToolBar1 = floatingToolBar1;
 
 			Ma画面 = new KarteForm[] { frm診療録, frmオーダー, frmオーダー履歴, frm処方暦, frmカルテ履歴, frmバイタル,
-				frmサマリー, frm医療文書, frm患者属性, frm検査画像, frm検査画像表示, frm承認履歴, frm病名 };
+				frmサマリー, frm医療文書, frm患者属性, frm検査画像, frm検査画像表示, frm承認履歴, frm病名, frm問診 };
 			foreach (KarteForm f in Ma画面)
 			{
 				MenuItem item = new MenuItem(f.Text);
@@ -226,7 +225,7 @@ namespace 電子カルテ
 				画面ロック();
 				frmカルテ履歴.ListOnly = true;
 			}
-			権限設定(new KarteForm[] { frm診療録 }, 共変.権限.N03_診療_問診_診療図);
+			権限設定(new KarteForm[] { frm診療録, frm問診 }, 共変.権限.N03_診療_問診_診療図);
 			権限設定(new KarteForm[] { frmオーダー, frmオーダー履歴 }, 共変.権限.N04_オーダ);
 			権限設定(new KarteForm[] { frm患者属性 }, 共変.権限.N05_属性);
 			権限設定(new KarteForm[] { frm病名 }, 共変.権限.N06_病名);
@@ -251,6 +250,7 @@ namespace 電子カルテ
 			frm検査画像.初期処理("検査画像画面");
 			frm承認履歴.Init();
 			userControl病名1.初期処理("病名画面");
+			userControl問診入力1.初期処理();
 			if (!frm診療録.userControl診療1.ReadOnly)
 			{
 				floatingToolBar1.SetFormat(frm診療録.userControl診療1.richInkTextBox1);
@@ -259,6 +259,20 @@ namespace 電子カルテ
 				floatingToolBar1.Location = new Point(this.Right, 0);
 				floatingToolBar1.Show();
 			}
+		}
+
+		/// <summary> a window of the session that hosts a control of its own </summary>
+		private KarteForm 画面作成(Control Vcコントロール, string Vsタイトル)
+		{
+			KarteForm f = new KarteForm();
+			Vcコントロール.Dock = DockStyle.Fill;
+			f.ClientSize = new Size(600, 400);
+			f.FormBorderStyle = FormBorderStyle.SizableToolWindow;
+			f.ShowInTaskbar = false;
+			f.Text = Vsタイトル;
+			f.Controls.Add(Vcコントロール);
+			f.Owner = frm診療録;
+			return f;
 		}
 
 		/// <summary> ×: the windows are hidden for good; △: they are only shown </summary>
@@ -365,8 +379,11 @@ namespace 電子カルテ
 				{
 					if (p.WindowID >= 0 && p.WindowID < Ma画面.Length)
 					{
-						Ma画面[p.WindowID].SetWindowPropaty(p.WindowLocation, p.WindowSize, p.WindowVisible || Ms処理モード == "レイアウト", p.WindowZorder);
-						Ma画面[p.WindowID].WindowState = p.WindowState;
+						KarteForm f = Ma画面[p.WindowID];
+						// a window scales itself to its font when it is first shown: the saved size is set again after that
+						f.Load += delegate { f.Location = p.WindowLocation; f.Size = p.WindowSize; };
+						f.SetWindowPropaty(p.WindowLocation, p.WindowSize, p.WindowVisible || Ms処理モード == "レイアウト", p.WindowZorder);
+						f.WindowState = p.WindowState;
 					}
 				}
 			}
@@ -451,6 +468,7 @@ namespace 電子カルテ
 			{
 				return;
 			}
+			userControl問診入力1.登録処理();
 			frmバイタル.バイタルデータ取得();
 			frmカルテ履歴.身長体重取得();
 			frm診療録.userControl診療1.write診療(true);
@@ -514,6 +532,12 @@ namespace 電子カルテ
 		#endregion
 
 		#region 画面間の連携
+		/// <summary> 戻る of the questionnaire (after saving or not) hides its window </summary>
+		private void userControl問診入力1_event画面遷移(object sender, EventArgs e)
+		{
+			frm問診.Visible = false;
+		}
+
 		/// <summary> a chart chosen in the chart history is shown in the order, approval and image histories </summary>
 		private void frmカルテ履歴_OnKarteSelect(string sNo, string sEda, string sDate)
 		{
