@@ -505,7 +505,7 @@ namespace 電子カルテ
 				sheet保険.Columns[Mc表3_入院時負担率].Lock = true ;
 				sheet保険.Columns[Mc表3_外来時負担率].Lock = true ;
 
-				sheet保険.ColumnHeaders[Mc表3_被保険者情報_氏名].Caption = "保険者名";
+				sheet保険.ColumnHeaders[Mc表3_被保険者情報_氏名].Caption = "被保険者名";
 				sheet保険.ColumnHeaders[Mc表3_健康保険者番号].Caption = "保険者番号";
 				sheet保険.ColumnHeaders[Mc表3_健康保険種別].Caption = "保険種別";
 				sheet保険.ColumnHeaders[Mc表3_被保険者記号].Caption = "記号";

@@ -2521,6 +2521,7 @@ namespace 電子カルテ
                     共変.患者情報2[0].N10_データ変更者ID = 共変.環境.Login利用者ID;
 
                     共変.患者連絡先 = new 共構_患者連絡先[1];
+                    共変.患者連絡先[0].N01_患者ID = pt.必須_ID;
 
                     // Only the first five addresses are kept. Each goes to the fixed field
                     // matching its position, and later ones are ignored.
