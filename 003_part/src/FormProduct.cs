@@ -99,7 +99,7 @@ namespace 電子カルテ
 			this.MinimizeBox = false;
 			this.Name = "FormProduct";
 			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "ライセンスキー登録";
 			this.ResumeLayout(false);
 		}

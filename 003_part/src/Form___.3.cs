@@ -100,7 +100,7 @@ namespace 電子カルテ
 			this.MinimizeBox = false;
 			this.Name = "Form処方箋";
 			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "処方箋印刷";
 			this.ResumeLayout(false);
 		}
