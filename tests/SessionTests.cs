@@ -16,7 +16,13 @@ public class SessionTests
 	/// <summary>A registered patient 1001, received for d1, picked in the list.</summary>
 	static ProgramHarness Received()
 	{
-		var p = ProgramTests.LoggedIn();
+		var p = new ProgramHarness();
+		// the doctor's disease master: a row with no category (分類なし) is offered in the diagnosis window
+		p.Write(@"data\共通\マスタ傷病名.CSV", "8830052,Headache,Headache,ｽﾞﾂｳ,,,,,,,,,,," + string.Join(",", Enumerable.Repeat("", 11)) + ",1," + string.Join(",", Enumerable.Repeat("", 12)));
+		// a drug taken orally, and a usage for oral drugs
+		p.Write(@"data\共通\マスタ医薬品.CSV", "610406079,Loxonin,Loxonin 60mg,ﾛｷｿﾆﾝ,錠,10,,1,,,,,,,1," + string.Join(",", Enumerable.Repeat("", 23)));
+		p.Write(@"data\共通\マスタ用法.CSV", "Y001,After meals,After meals,ｼｮｸｺﾞ,,,,,,,,,,,内服," + string.Join(",", Enumerable.Repeat("", 23)));
+		p.Start().Login("d1", "dpass");
 		ProgramTests.Register(p, "1001", "山田太郎");
 		p.Pick("1001");
 		p.Answers.Enqueue(ProgramTests.ReceptionDialog(1, ""));
@@ -76,16 +82,38 @@ public class SessionTests
 			p.Answers.Enqueue(new Action<Form>(f => { f.Controls.Find("textBox値", true)[0].Text = "37.5"; Click(f, "buttonOK"); }));
 			Raise(Get<Sheet>(vitals, "VitalSheet"), "OnDoubleClick", EventArgs.Empty);
 
+			// an order: the drug searched by its kana, then its usage, number and days in the value dialogs
+			var order = Get<UserControlオーダ>(Get<Formオーダー>(menu, "frmオーダー"), "userControlオーダ1");
+			Get<TextBox>(order, "textBox検索条件").Text = "ﾛｷ";
+			Click(order, "button検索");
+			var found = Get<ListView>(order, "listView一覧");
+			found.Items[0].Selected = true;
+			p.Answers.Enqueue(new Action<Form>(f =>
+			{
+				var usage = (UserControl)f.Controls.Find("userControlオーダ用法設定1", true)[0];
+				var list = Get<ListView>(usage, "listView一覧");
+				list.Items[0].Selected = true;
+				Raise(list, "OnClick", EventArgs.Empty);
+				Click(usage, "buttonOK");
+			}));
+			foreach (string value in new[] { "3", "7" })
+				p.Answers.Enqueue(new Action<Form>(f => { f.Controls.Find("textBox値", true)[0].Text = value; Click(f, "buttonOK"); }));
+			Raise(found, "OnClick", EventArgs.Empty);
+			Click(order, "buttonGO");
+
 			End(menu, "診療済");
 			Assert.True(p.Main.Visible);
 			Assert.Equal("診療済", ProgramTests.Reception("1001").N03_状態);
-			Assert.Equal(new[] { "000001_0:Headache, since 2 days" }, Charts());
-			// the chart's own files, as the next session reads them
 			共変.環境.診療カルテNO = "000001";
 			共変.環境.診療カルテ枝番 = "0";
 			共変.環境.診療年月日 = 共変.環境.マシン起動年月日;
+			共通処理F.CsvRead(209);
+			var drug = 共変.オーダ.Single(o => o.N04_コード == "610406079");
+			Assert.Equal(("After meals", "3", "7"), (drug.N17_用法, drug.N14_数量, drug.N15_回数));
+			// the chart's other files, as the next session reads them
 			共通処理F.CsvRead(210);
 			Assert.Equal("37.5", 共変.バイタル.Single().N05_体温);
+			Assert.Equal(new[] { "000001_0:Headache, since 2 days" }, Charts());
 			var loaded = new RichInkTextBox();
 			共通処理F.Csv名取得(221, out string inkFile, 1);
 			loaded.LoadInkData(inkFile);
@@ -182,6 +210,27 @@ public class SessionTests
 			Assert.False(Get<Formサマリー>(menu, "frmサマリー").Visible);
 			End(menu, "診療中");
 			Assert.Equal("診療中", ProgramTests.Reception("1001").N03_状態);
+		}
+	}
+
+	[Fact]
+	public void DiagnosisModeSavesADiagnosisTakenFromTheMaster()
+	{
+		using (var p = Received())
+		{
+			var menu = Session(p, "menuItem病名");
+			Assert.Equal(new[] { "病名" }, Get<KarteForm[]>(menu, "Ma画面").Where(w => w.Visible).Select(w => w.Text));
+			var diagnoses = Get<UserControl病名>(menu, "userControl病名1");
+			Get<TextBox>(diagnoses, "textBox1").Text = "Head";
+			Click(diagnoses, "button1");
+			var found = Get<ListView>(diagnoses, "listView2");
+			found.Items[0].Selected = true;
+			Raise(found, "OnClick", EventArgs.Empty);
+			End(menu, "保存して終了");
+			Assert.True(p.Main.Visible);
+			共変.環境.患者ID = "1001";
+			共通処理F.CsvRead(212);
+			Assert.Equal(("Headache", "8830052", "1001"), (共変.病名.Single().N10_病名, 共変.病名.Single().N03_傷病名ID, 共変.病名.Single().N02_患者ID));
 		}
 	}
 }
