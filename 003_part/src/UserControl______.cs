@@ -209,9 +209,10 @@ namespace 電子カルテ
                 // can raise SheetIndexChanged.
                 Mbl表示Flg = false;
                 workBook編集.Visible = false;
-                // Shows every tab at Sheets positions 0 to 11 first, so that each screen below
-                // only has to hide what it does not use. Sheets[12] is not reset here.
-                for (I1 = 0; I1 < McSheetCnt; I1++)
+                // Shows every tab at Sheets positions 0 to 12 first, so that each screen below
+                // only has to hide what it does not use (Sheets[12] is the display-order tab of the
+                // diagnosis, modifier and self-pay screens).
+                for (I1 = 0; I1 <= McSheetCnt; I1++)
                 {
                     workBook編集.Sheets[I1].Visible = true;
                 }
@@ -1390,8 +1391,9 @@ namespace 電子カルテ
                         break;
                 }
 
-                // Merge step. For each source entry (N02_元名称 non-empty), the first saved user
-                // record with the same code replaces it. Name, kana, score, limits, flags and date
+                // Merge step. For each source entry (N02_元名称 non-empty), the first saved record of
+                // a source entry (N02_元名称 non-empty too, so not a row the user added or copied)
+                // with the same code replaces it. Name, kana, score, limits, flags and date
                 // are then taken back from the source, while categories, display orders and
                 // sub-categories stay from the saved record. N02_元名称 is set to the source display
                 // name, so the entry still counts as a master entry.
@@ -1472,7 +1474,7 @@ namespace 電子カルテ
                                 default:
                                     break;
                             }
-                            if (Mkマスタ[x].N01_コード == mk1.N01_コード & Mkマスタ[x].N02_元名称 != "")
+                            if (Mkマスタ[x].N01_コード == mk1.N01_コード & Mkマスタ[x].N02_元名称 != "" & mk1.N02_元名称 != "")
                             {
                                 mk2 = Mkマスタ[x];
                                 Mkマスタ[x] = mk1;
