@@ -41,8 +41,11 @@ public class SessionTests
 
 	static void End(Form診療メニュー menu, string item)
 	{
-		Get<MainMenu>(menu, "mainMenu1").MenuItems[1].MenuItems.Cast<MenuItem>().First(i => i.Text == item).PerformClick();
+		MenuItem(menu, "終了", item).PerformClick();
 	}
+
+	static MenuItem MenuItem(Form診療メニュー menu, string top, string item) =>
+		Get<MainMenu>(menu, "mainMenu1").MenuItems.Cast<MenuItem>().First(i => i.Text == top).MenuItems.Cast<MenuItem>().First(i => i.Text == item);
 
 	static RichInkTextBox ChartText(Form診療メニュー menu) => Get<Form診療録>(menu, "frm診療録").userControl診療1.richInkTextBox1;
 
@@ -62,6 +65,50 @@ public class SessionTests
 		return 共変.カルテ履歴.Select(k => k.N02_カルテNO + "_" + k.N03_修正NO + ":" + new RichInkTextBox { Rtf = k.N07_SOAP }.Text.TrimEnd()).ToArray();
 	}
 
+	/// <summary>A temperature on a new row of the vitals table, typed in the value dialog.</summary>
+	static void Vital(ProgramHarness p, Form診療メニュー menu, string temperature)
+	{
+		var vitals = Get<UserControlバイタル>(Get<Formバイタル>(menu, "frmバイタル"), "userControlバイタル1");
+		var bar = Get<ToolBar>(Get<UserControl>(vitals, "karteToolMonsin1"), "toolBar1");
+		typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.Instance | BindingFlags.NonPublic)
+			.Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(bar.Buttons.Cast<ToolBarButton>().First(b => b.ImageIndex == 3)) });
+		p.Answers.Enqueue(new Action<Form>(f => { f.Controls.Find("textBox値", true)[0].Text = temperature; Click(f, "buttonOK"); }));
+		Raise(Get<Sheet>(vitals, "VitalSheet"), "OnDoubleClick", EventArgs.Empty);
+	}
+
+	/// <summary>An order: the drug searched by its kana, then its usage, number and days in the value dialogs.</summary>
+	static void Order(ProgramHarness p, Form診療メニュー menu)
+	{
+		var order = Get<UserControlオーダ>(Get<Formオーダー>(menu, "frmオーダー"), "userControlオーダ1");
+		Get<TextBox>(order, "textBox検索条件").Text = "ﾛｷ";
+		Click(order, "button検索");
+		var found = Get<ListView>(order, "listView一覧");
+		found.Items[0].Selected = true;
+		p.Answers.Enqueue(new Action<Form>(f =>
+		{
+			var usage = (UserControl)f.Controls.Find("userControlオーダ用法設定1", true)[0];
+			var list = Get<ListView>(usage, "listView一覧");
+			list.Items[0].Selected = true;
+			Raise(list, "OnClick", EventArgs.Empty);
+			Click(usage, "buttonOK");
+		}));
+		foreach (string value in new[] { "3", "7" })
+			p.Answers.Enqueue(new Action<Form>(f => { f.Controls.Find("textBox値", true)[0].Text = value; Click(f, "buttonOK"); }));
+		Raise(found, "OnClick", EventArgs.Empty);
+		Click(order, "buttonGO");
+	}
+
+	/// <summary>A diagnosis searched in the master and taken into the diagnosis window.</summary>
+	static void Diagnosis(Form診療メニュー menu)
+	{
+		var diagnoses = Get<UserControl病名>(menu, "userControl病名1");
+		Get<TextBox>(diagnoses, "textBox1").Text = "Head";
+		Click(diagnoses, "button1");
+		var found = Get<ListView>(diagnoses, "listView2");
+		found.Items[0].Selected = true;
+		Raise(found, "OnClick", EventArgs.Empty);
+	}
+
 	[Fact]
 	public void AConsultationWritesTheChartItsInkAndVitalsAndEndsSeen()
 	{
@@ -74,32 +121,8 @@ public class SessionTests
 			text.Ink = true;
 			KarteControlTests.Stroke(text, 10, 10, 50, 30, 90, 20);
 			byte[] ink = text.myInkOverlay.Ink.Save();
-			// a temperature on a new row of the vitals table, typed in the value dialog
-			var vitals = Get<UserControlバイタル>(Get<Formバイタル>(menu, "frmバイタル"), "userControlバイタル1");
-			var bar = Get<ToolBar>(Get<UserControl>(vitals, "karteToolMonsin1"), "toolBar1");
-			typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.Instance | BindingFlags.NonPublic)
-				.Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(bar.Buttons.Cast<ToolBarButton>().First(b => b.ImageIndex == 3)) });
-			p.Answers.Enqueue(new Action<Form>(f => { f.Controls.Find("textBox値", true)[0].Text = "37.5"; Click(f, "buttonOK"); }));
-			Raise(Get<Sheet>(vitals, "VitalSheet"), "OnDoubleClick", EventArgs.Empty);
-
-			// an order: the drug searched by its kana, then its usage, number and days in the value dialogs
-			var order = Get<UserControlオーダ>(Get<Formオーダー>(menu, "frmオーダー"), "userControlオーダ1");
-			Get<TextBox>(order, "textBox検索条件").Text = "ﾛｷ";
-			Click(order, "button検索");
-			var found = Get<ListView>(order, "listView一覧");
-			found.Items[0].Selected = true;
-			p.Answers.Enqueue(new Action<Form>(f =>
-			{
-				var usage = (UserControl)f.Controls.Find("userControlオーダ用法設定1", true)[0];
-				var list = Get<ListView>(usage, "listView一覧");
-				list.Items[0].Selected = true;
-				Raise(list, "OnClick", EventArgs.Empty);
-				Click(usage, "buttonOK");
-			}));
-			foreach (string value in new[] { "3", "7" })
-				p.Answers.Enqueue(new Action<Form>(f => { f.Controls.Find("textBox値", true)[0].Text = value; Click(f, "buttonOK"); }));
-			Raise(found, "OnClick", EventArgs.Empty);
-			Click(order, "buttonGO");
+			Vital(p, menu, "37.5");
+			Order(p, menu);
 
 			End(menu, "診療済");
 			Assert.True(p.Main.Visible);
@@ -160,8 +183,10 @@ public class SessionTests
 			var text = ChartText(menu);
 			Assert.Equal("Seen today", text.Text.TrimEnd());
 			Assert.True(text.ReadOnly);
-			Assert.True(Get<Formオーダー>(menu, "frmオーダー").Lock);
-			Assert.Equal(new[] { "終了" }, Get<MainMenu>(menu, "mainMenu1").MenuItems[1].MenuItems.Cast<MenuItem>().Select(i => i.Text));
+			var orders = Get<Formオーダー>(menu, "frmオーダー");
+			Assert.True(orders.Lock);
+			Assert.True(Get<UserControlオーダ>(orders, "userControlオーダ1").Visible);
+			Assert.Equal(new[] { "終了" }, Get<MainMenu>(menu, "mainMenu1").MenuItems[2].MenuItems.Cast<MenuItem>().Select(i => i.Text));
 			End(menu, "終了");
 			Assert.True(p.Main.Visible);
 			Assert.Equal(before, Files());
@@ -220,17 +245,56 @@ public class SessionTests
 		{
 			var menu = Session(p, "menuItem病名");
 			Assert.Equal(new[] { "病名" }, Get<KarteForm[]>(menu, "Ma画面").Where(w => w.Visible).Select(w => w.Text));
-			var diagnoses = Get<UserControl病名>(menu, "userControl病名1");
-			Get<TextBox>(diagnoses, "textBox1").Text = "Head";
-			Click(diagnoses, "button1");
-			var found = Get<ListView>(diagnoses, "listView2");
-			found.Items[0].Selected = true;
-			Raise(found, "OnClick", EventArgs.Empty);
+			Diagnosis(menu);
 			End(menu, "保存して終了");
 			Assert.True(p.Main.Visible);
 			共変.環境.患者ID = "1001";
 			共通処理F.CsvRead(212);
 			Assert.Equal(("Headache", "8830052", "1001"), (共変.病名.Single().N10_病名, 共変.病名.Single().N03_傷病名ID, 共変.病名.Single().N02_患者ID));
+		}
+	}
+
+	[Fact]
+	public void EachDocumentOfTheSessionIsPrintedWithThePatientAndItsValues()
+	{
+		using (var p = Received())
+		{
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PrintWord11.DLL"), Path.Combine(p.Dir.Path, "PrintWord11.DLL"));
+			var menu = Session(p, "menuItem患者診療");
+			ChartText(menu).Text = "Cough and fever";
+			Vital(p, menu, "38.2");
+			Order(p, menu);
+			Get<RichInkTextBox>(Get<UserControlサマリ>(Get<Formサマリー>(menu, "frmサマリー"), "userControlサマリ1"), "richInkTextBox1").Text = "Asthma since 2010";
+			MenuItem(menu, "表示", "病名").PerformClick();
+			Diagnosis(menu);
+			// a letter, a certificate and a document, each saved, then chosen in its list
+			MenuItem(menu, "表示", "医療文書").PerformClick();
+			var documents = Get<UserControl医療文書>(Get<Form医療文書>(menu, "frm医療文書"), "userControl医療文書1");
+			var tabs = Get<TabControl>(documents, "tabControl1");
+			foreach (var (tab, fields, list) in new[] {
+				(0, new[] { ("textBox紹介先", "City Hospital"), ("textBox紹介先診療科", "Surgery"), ("textBox紹介先医師", "Dr. Mori"), ("textBox主訴", "Chest pain") }, "listView紹介状"),
+				(1, new[] { ("textBox診断書タイトル", "Certificate"), ("textBox診断書内容", "Rest for a week") }, "listView診断書"),
+				(2, new[] { ("textBox文書タイトル", "Memo"), ("textBox文書内容", "Diet advice") }, "listView文書") })
+			{
+				tabs.SelectedIndex = tab;
+				foreach (var (box, value) in fields) Get<TextBoxBase>(documents, box).Text = value;
+				Click(documents, "button登録");
+				var saved = Get<ListView>(documents, list);
+				saved.Items[0].Selected = true;
+				Raise(saved, "OnClick", EventArgs.Empty);
+			}
+
+			foreach (var (item, template, value) in new[] { ("診療録", "診療録雛形", "Cough and fever"), ("オーダー", "オーダー雛形", "Loxonin 60mg"),
+				("サマリー", "サマリー雛形", "Asthma since 2010"), ("病名", "病名雛形", "Headache"), ("バイタル履歴", "バイタル履歴", "38.2"),
+				("医療情報提供書", "医療情報提供書雛形", "Chest pain"), ("診断書", "診断書雛形", "Rest for a week"), ("文書", "文書雛形", "Diet advice") })
+			{
+				MenuItem(menu, "印刷", item).PerformClick();
+				p.Pump(300);
+				string doc = File.ReadAllText(Directory.GetFiles(p.Dir.Path, template + "_*.txt").Single());
+				Assert.Contains("山田太郎", doc);
+				Assert.Contains(value, doc);
+			}
+			Assert.Empty(p.Messages);
 		}
 	}
 }

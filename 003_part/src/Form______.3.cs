@@ -20,6 +20,7 @@ namespace 電子カルテ
 
 		private System.Windows.Forms.MainMenu mainMenu1;
 		private System.Windows.Forms.MenuItem menuItem表示;
+		private System.Windows.Forms.MenuItem menuItem印刷;
 		private System.Windows.Forms.MenuItem menuItem終了;
 
 		#region 画面
@@ -61,16 +62,24 @@ namespace 電子カルテ
 		{
 			this.mainMenu1 = new System.Windows.Forms.MainMenu();
 			this.menuItem表示 = new System.Windows.Forms.MenuItem();
+			this.menuItem印刷 = new System.Windows.Forms.MenuItem();
 			this.menuItem終了 = new System.Windows.Forms.MenuItem();
 			// 
 			// mainMenu1
 			// 
 			this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 				this.menuItem表示,
+				this.menuItem印刷,
 				this.menuItem終了});
 			this.menuItem表示.Index = 0;
 			this.menuItem表示.Text = "表示";
-			this.menuItem終了.Index = 1;
+			this.menuItem印刷.Index = 1;
+			this.menuItem印刷.Text = "印刷";
+			foreach (string s in new string[] { "診療録", "オーダー", "サマリー", "病名", "バイタル履歴", "医療情報提供書", "診断書", "文書" })
+			{
+				this.menuItem印刷.MenuItems.Add(s, new System.EventHandler(this.menuItem印刷_Click));
+			}
+			this.menuItem終了.Index = 2;
 			this.menuItem終了.Text = "終了";
 			// 
 			// Form診療メニュー
@@ -115,6 +124,7 @@ namespace 電子カルテ
 		{
 			共通処理F.CsvRead(201);
 			共通処理F.CsvRead(202);
+			共通処理F.CsvRead(204);
 			共通処理F.CsvRead(211);
 			共通処理F.CsvRead(212);
 			共通処理F.CsvRead(213);
@@ -325,6 +335,7 @@ namespace 電子カルテ
 					sItems = new string[] { "終了" };
 					break;
 				case "レイアウト":
+					this.menuItem印刷.Visible = false;
 					sItems = new string[] { "レイアウト保存", "終了" };
 					break;
 				default:
@@ -460,19 +471,12 @@ namespace 電子カルテ
 				userControl病名1.write病名(true);
 				return;
 			}
-			frmオーダー.writeオーダ(true);
-			if (!frmサマリー.Lock) frmサマリー.writeサマリ(true);
-			if (!frm患者属性.Lock) frm患者属性.write患者属性(true);
-			if (!userControl病名1.ReadOnly) userControl病名1.write病名(true);
+			画面データ取得(true);
 			if (frm診療録.userControl診療1.ReadOnly)
 			{
 				return;
 			}
 			userControl問診入力1.登録処理();
-			frmバイタル.バイタルデータ取得();
-			frmカルテ履歴.身長体重取得();
-			frm診療録.userControl診療1.write診療(true);
-			共変.カルテ[0].N52_診察内容 = 共変.環境.診察内容;
 
 			// The new chart is added to the end of the history, a revision after the last one of its chart.
 			int i位置 = 共変.カルテ履歴.Length;
@@ -487,6 +491,25 @@ namespace 電子カルテ
 			a履歴.Insert(i位置, 共変.カルテ[0]);
 			共変.カルテ履歴 = (共構_カルテ[])a履歴.ToArray(typeof(共構_カルテ));
 			共通処理F.CsvWrite(244);
+		}
+
+		/// <summary>
+		/// Takes what the windows hold into 共変 (the chart with its vitals and height, the orders, the summary, the
+		/// diagnoses), for a print, or writes it to the files as well.
+		/// </summary>
+		private void 画面データ取得(bool VblFile書込Flg)
+		{
+			frmオーダー.writeオーダ(VblFile書込Flg);
+			if (!frmサマリー.Lock) frmサマリー.writeサマリ(VblFile書込Flg);
+			if (!frm患者属性.Lock) frm患者属性.write患者属性(VblFile書込Flg);
+			if (!userControl病名1.ReadOnly) userControl病名1.write病名(VblFile書込Flg);
+			if (!frm診療録.userControl診療1.ReadOnly)
+			{
+				frmバイタル.バイタルデータ取得();
+				frmカルテ履歴.身長体重取得();
+				frm診療録.userControl診療1.write診療(VblFile書込Flg);
+				共変.カルテ[0].N52_診察内容 = 共変.環境.診察内容;
+			}
 		}
 
 		/// <summary> the patient's reception row takes the status chosen at the end of the consultation </summary>
@@ -527,6 +550,68 @@ namespace 電子カルテ
 			{
 				共変.環境.ワーク = "";
 				画面終了();
+			}
+		}
+		#endregion
+
+		#region 印刷
+		/// <summary>
+		/// Prints a document of the session through the print plug-in: what the windows hold for the chart, the orders,
+		/// the summary, the diagnoses and the vitals; the letter, certificate or document chosen in the documents window.
+		/// </summary>
+		private void menuItem印刷_Click(object sender, System.EventArgs e)
+		{
+			try
+			{
+				print.I帳票印刷 printer = 共通帳票_XML.印刷モジュール取得(null);
+				if (printer == null)
+				{
+					return;
+				}
+				printer.オーナーフォーム設定(this);
+				画面データ取得(false);
+				string sID = 共変.環境.患者ID;
+				string sNO = 共変.環境.診療カルテNO;
+				string s枝番 = 共変.環境.診療カルテ枝番;
+				switch (((MenuItem)sender).Text)
+				{
+					case "診療録":
+						print.診療録印刷情報 k診療録 = 共通帳票_XML.共通帳票_XML_診療録(sID, sNO, s枝番);
+						if (k診療録 != null) printer.帳票印刷_診療録(k診療録);
+						break;
+					case "オーダー":
+						print.オーダー印刷情報 kオーダー = 共通帳票_XML.共通帳票_XML_オーダーシート(sID, sNO, s枝番);
+						if (kオーダー != null) printer.帳票印刷_オーダー(kオーダー);
+						break;
+					case "サマリー":
+						print.サマリー印刷情報 kサマリー = 共通帳票_XML.共通帳票_XML_サマリー(sID, sNO, s枝番);
+						if (kサマリー != null) printer.帳票印刷_サマリー(kサマリー);
+						break;
+					case "病名":
+						print.病名印刷情報 k病名 = 共通帳票_XML.共通帳票_XML_病名(sID, sNO, s枝番);
+						if (k病名 != null) printer.帳票印刷_病名(k病名);
+						break;
+					case "バイタル履歴":
+						print.バイタル履歴印刷情報 kバイタル = 共通帳票_XML.共通帳票_XML_バイタル(sID, sNO, s枝番);
+						if (kバイタル != null) printer.帳票印刷_バイタル履歴(kバイタル);
+						break;
+					case "医療情報提供書":
+						print.医療情報提供書印刷情報 k紹介状 = 共通帳票_XML.共通帳票_XML_医療情報提供書(sID, frm医療文書.紹介状ID);
+						if (k紹介状 != null) printer.帳票印刷_医療情報提供書(k紹介状);
+						break;
+					case "診断書":
+						print.診断書印刷情報 k診断書 = 共通帳票_XML.共通帳票_XML_診断書(sID, frm医療文書.診断書ID);
+						if (k診断書 != null) printer.帳票印刷_診断書(k診断書);
+						break;
+					case "文書":
+						print.文書印刷情報 k文書 = 共通帳票_XML.共通帳票_XML_文書(sID, frm医療文書.文書ID);
+						if (k文書 != null) printer.帳票印刷_文書(k文書);
+						break;
+				}
+			}
+			catch (Exception ex)
+			{
+				共通処理.ErrProc(this.Name + "menuItem印刷_Click", ex.Message);
 			}
 		}
 		#endregion

@@ -560,10 +560,11 @@ namespace 電子カルテ
         {
             try
             {
-                // The control is hidden while visibilities and docking change, then returned to
-                // its prior visibility. On an error it is forced visible so it is not left hidden.
+                // A shown control is hidden while visibilities and docking change, then shown
+                // again (one in a window not shown yet reads as hidden and is left as it is). On an
+                // error it is forced visible so it is not left hidden.
                 bool Lf_Vew = base.Visible;
-                base.Visible = false;
+                if (Lf_Vew) base.Visible = false;
 
                 listView一覧.Visible = !_ReadOnly;
                 checkBox後発品.Visible = !_ReadOnly;
@@ -636,7 +637,7 @@ namespace 電子カルテ
                     sheet一覧.ActivePosition = new Position(0, 0);
                 }
 
-                base.Visible = Lf_Vew;
+                if (Lf_Vew) base.Visible = true;
 
             }
             catch (Exception ex)
