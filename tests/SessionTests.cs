@@ -14,9 +14,10 @@ using static ProgramHarness;
 public class SessionTests
 {
 	/// <summary>A registered patient 1001, received for d1, picked in the list.</summary>
-	static ProgramHarness Received()
+	static ProgramHarness Received(Action<ProgramHarness> before = null)
 	{
 		var p = new ProgramHarness();
+		before?.Invoke(p);
 		// the doctor's disease master: a row with no category (分類なし) is offered in the diagnosis window
 		p.Write(@"data\共通\マスタ傷病名.CSV", "8830052,Headache,Headache,ｽﾞﾂｳ,,,,,,,,,,," + string.Join(",", Enumerable.Repeat("", 11)) + ",1," + string.Join(",", Enumerable.Repeat("", 12)));
 		// a drug taken orally, and a usage for oral drugs
@@ -295,6 +296,32 @@ public class SessionTests
 				Assert.Contains(value, doc);
 			}
 			Assert.Empty(p.Messages);
+		}
+	}
+
+	[Fact]
+	public void TheOrderWindowOffersTheSetOrdersAndAChosenSetAddsItsOrders()
+	{
+		// the doctor's set "Cold" holds one drug
+		using (var p = Received(h =>
+		{
+			h.Write(@"data\利用者\d1\セットORDER.CSV", "Cold,00010");
+			h.Write(@"data\利用者\d1\セットORDER_詳細.CSV", "Cold,,,," + "620000001,内服,,,,21,Kakkonto,,包,,3,5,,毎食前" + new string(',', 14));
+		}))
+		{
+			var menu = Session(p, "menuItem患者診療");
+			var order = Get<UserControlオーダ>(Get<Formオーダー>(menu, "frmオーダー"), "userControlオーダ1");
+			Click(order, "buttonORDERセット");
+			var sets = Get<ListView>(order, "listViewORDERセット");
+			Assert.Equal(new[] { "Cold" }, sets.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text));
+			sets.Items[0].Selected = true;
+			Raise(sets, "OnClick", EventArgs.Empty);
+			End(menu, "診療済");
+			共変.環境.診療カルテNO = "000001";
+			共変.環境.診療カルテ枝番 = "0";
+			共変.環境.診療年月日 = 共変.環境.マシン起動年月日;
+			共通処理F.CsvRead(209);
+			Assert.Equal(("Kakkonto", "3", "5"), (共変.オーダ.Single().N10_名称, 共変.オーダ.Single().N14_数量, 共変.オーダ.Single().N15_回数));
 		}
 	}
 }
