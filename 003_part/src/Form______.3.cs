@@ -189,6 +189,7 @@ namespace 電子カルテ
 			frmサマリー = new Formサマリー(frm診療録);
 			frm医療文書 = new Form医療文書(frm診療録);
 			frm患者属性 = new Form患者属性(frm診療録);
+			frm患者属性.Text = "患者属性";
 			frm検査画像表示 = new Form検査画像表示(frm診療録);
 			frm検査画像 = new Form検査画像(frm診療録);
 			frm検査画像.frm検査画像表示 = frm検査画像表示;
