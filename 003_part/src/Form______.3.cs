@@ -449,6 +449,7 @@ namespace 電子カルテ
 						break;
 				}
 				画面終了();
+				this.Close();
 			}
 			catch (Exception ex)
 			{
@@ -517,6 +518,13 @@ namespace 電子カルテ
 		private void 受付状態更新(string Vs状態)
 		{
 			string ls現在時 = 共通処理.現在時刻取得(enum現在時.YYYYMMDDHHMMSSMMM);
+			// the row as it stands now (the link's listeners may have changed 共変.受付 meanwhile)
+			共通処理F.受付Read();
+			foreach (共構_受付 k in 共変.受付一覧)
+			{
+				if (k.N01_患者ID == 共変.環境.患者ID) 共変.受付 = k;
+			}
+			共変.受付.N01_患者ID = 共変.環境.患者ID;
 			共変.受付.N03_状態 = Vs状態;
 			共変.受付.N09_医師ID = 共変.環境.Login利用者ID;
 			共変.受付.N10_マシン名称 = 共変.環境.マシン名;
