@@ -245,6 +245,7 @@ public class SessionTests
 		using (var p = Received())
 		{
 			var menu = Session(p, "menuItem病名");
+			Assert.Empty(p.Messages);
 			Assert.Equal(new[] { "病名" }, Get<KarteForm[]>(menu, "Ma画面").Where(w => w.Visible).Select(w => w.Text));
 			Diagnosis(menu);
 			End(menu, "保存して終了");

@@ -262,7 +262,7 @@ namespace 電子カルテ
 			frm承認履歴.Init();
 			userControl病名1.初期処理("病名画面");
 			userControl問診入力1.初期処理();
-			if (!frm診療録.userControl診療1.ReadOnly)
+			if (!frm診療録.userControl診療1.ReadOnly && (Ms処理モード == "診療" || Ms処理モード == "追記"))
 			{
 				floatingToolBar1.SetFormat(frm診療録.userControl診療1.richInkTextBox1);
 				floatingToolBar1.SinryozuOK();
