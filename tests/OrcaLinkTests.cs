@@ -9,7 +9,7 @@ public class OrcaLinkTests
 {
 	/// <summary>Runs run/orca.exe with the arguments in the start folder (its CLAIMConnectionSetupData.xml gives the
 	/// ports) while the program's screens keep running; the stand-in is ended if it has not ended by itself.</summary>
-	static int Orca(ProgramHarness p, params string[] args)
+	internal static int Orca(ProgramHarness p, params string[] args)
 	{
 		string exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../run/orca.exe"));
 		var start = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args)) { WorkingDirectory = p.Dir.Path, UseShellExecute = false };

@@ -13,8 +13,8 @@ using static ProgramHarness;
 /// <summary>The consultation session of one patient, opened from the patient menu in each of its modes.</summary>
 public class SessionTests
 {
-	/// <summary>A registered patient 1001, received for d1, picked in the list.</summary>
-	static ProgramHarness Received(Action<ProgramHarness> before = null)
+	/// <summary>A registered patient 1001, received for d1 (or as receive brings it), picked in the list.</summary>
+	internal static ProgramHarness Received(Action<ProgramHarness> before = null, Action<ProgramHarness> receive = null)
 	{
 		var p = new ProgramHarness();
 		before?.Invoke(p);
@@ -24,23 +24,27 @@ public class SessionTests
 		p.Write(@"data\共通\マスタ医薬品.CSV", "610406079,Loxonin,Loxonin 60mg,ﾛｷｿﾆﾝ,錠,10,,1,,,,,,,1," + string.Join(",", Enumerable.Repeat("", 23)));
 		p.Write(@"data\共通\マスタ用法.CSV", "Y001,After meals,After meals,ｼｮｸｺﾞ,,,,,,,,,,,内服," + string.Join(",", Enumerable.Repeat("", 23)));
 		p.Start().Login("d1", "dpass");
-		ProgramTests.Register(p, "1001", "山田太郎");
-		p.Pick("1001");
-		p.Answers.Enqueue(ProgramTests.ReceptionDialog(1, ""));
-		p.Menu("menuItem患者受付");
+		if (receive != null) receive(p);
+		else
+		{
+			ProgramTests.Register(p, "1001", "山田太郎");
+			p.Pick("1001");
+			p.Answers.Enqueue(ProgramTests.ReceptionDialog(1, ""));
+			p.Menu("menuItem患者受付");
+		}
 		p.Pick("1001");
 		p.Messages.Clear();
 		return p;
 	}
 
-	static Form診療メニュー Session(ProgramHarness p, string menu)
+	internal static Form診療メニュー Session(ProgramHarness p, string menu)
 	{
 		p.Menu(menu);
 		p.Pump(200);
 		return p.Screen<Form診療メニュー>("frm診療メニュー");
 	}
 
-	static void End(Form診療メニュー menu, string item)
+	internal static void End(Form診療メニュー menu, string item)
 	{
 		MenuItem(menu, "終了", item).PerformClick();
 	}
@@ -78,7 +82,7 @@ public class SessionTests
 	}
 
 	/// <summary>An order: the drug searched by its kana, then its usage, number and days in the value dialogs.</summary>
-	static void Order(ProgramHarness p, Form診療メニュー menu)
+	internal static void Order(ProgramHarness p, Form診療メニュー menu)
 	{
 		var order = Get<UserControlオーダ>(Get<Formオーダー>(menu, "frmオーダー"), "userControlオーダ1");
 		Get<TextBox>(order, "textBox検索条件").Text = "ﾛｷ";
@@ -100,7 +104,7 @@ public class SessionTests
 	}
 
 	/// <summary>A diagnosis searched in the master and taken into the diagnosis window.</summary>
-	static void Diagnosis(Form診療メニュー menu)
+	internal static void Diagnosis(Form診療メニュー menu)
 	{
 		var diagnoses = Get<UserControl病名>(menu, "userControl病名1");
 		Get<TextBox>(diagnoses, "textBox1").Text = "Head";

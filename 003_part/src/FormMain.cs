@@ -2486,6 +2486,13 @@ namespace 電子カルテ
             {
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
                 共変.環境.患者ID = this.userControl患者一覧1.選択患者ID;
+                // The screen shows the last chart, the one its 承認 button approves.
+                共通処理F.CsvRead(244);
+                if (共変.カルテ履歴.Length > 0) {
+                    共変.環境.診療カルテNO = 共変.カルテ履歴[共変.カルテ履歴.Length-1].N02_カルテNO;
+                    共変.環境.診療カルテ枝番 = 共変.カルテ履歴[共変.カルテ履歴.Length-1].N03_修正NO;
+                    共変.環境.診療年月日 = 共変.カルテ履歴[共変.カルテ履歴.Length-1].N04_受診日;
+                }
                 frm画面初期設定("承認画面", "");
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
             }

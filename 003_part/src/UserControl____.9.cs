@@ -409,8 +409,8 @@ namespace 電子カルテ
             // 
             // panel1
             // 
-            this.panel1.Controls.Add(this.label2);
             this.panel1.Controls.Add(this.button終了);
+            this.panel1.Controls.Add(this.label2);
             this.panel1.Controls.Add(this.radioButton病名);
             this.panel1.Controls.Add(this.radioButtonオーダ);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
