@@ -224,11 +224,7 @@ public class MasterTests
 			Assert.Equal("未入力の項目が存在します。\n", p.Messages.Last());
 			Cell(s, コード, 0, "J001");
 			// 点数 through its input dialog (Form項目入力)
-			p.Answers.Enqueue(new Action<Form>(f =>
-			{
-				f.Controls.Find("textBox値", true)[0].Text = "3000";
-				Click(f, "buttonOK");
-			}));
+			p.Answers.Enqueue(ValueDialog("3000"));
 			s.ActivePosition = new Position(点数, 0);
 			Raise(s, "OnDoubleClick", EventArgs.Empty);
 			Assert.Equal("3000", Value(s, 点数, 0));

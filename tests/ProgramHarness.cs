@@ -104,6 +104,24 @@ sealed class ProgramHarness : IDisposable
 		sheet.SetCellInfo(column, row, CellInfo.Value, text);
 	}
 
+	/// <summary>Form項目入力 asking for a number: the value typed, then OK.</summary>
+	public static Action<Form> ValueDialog(string value) => f =>
+	{
+		Control panel = f.Controls.Find("panel値", true)[0];
+		panel.Controls.OfType<TextBox>().Single().Text = value;
+		panel.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+	};
+
+	/// <summary>Form項目入力 asking for the usage (UserControlオーダ用法設定): the usage clicked, then OK.</summary>
+	public static Action<Form> UsageDialog(string usage) => f =>
+	{
+		var panel = (UserControl)f.Controls.Find("userControlオーダ用法設定1", true)[0];
+		var list = Get<ListView>(panel, "listView一覧");
+		list.Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == usage).Selected = true;
+		Raise(list, "OnClick", EventArgs.Empty);
+		Click(panel, "buttonOK");
+	};
+
 	/// <summary>Logs in on the login screen: the password typed, then a double click on the user.</summary>
 	public void Login(string id, string password)
 	{

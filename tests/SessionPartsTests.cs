@@ -45,17 +45,7 @@ public class SessionPartsTests
 			共変.バイタル = new 共構_バイタル[0];
 			var form = Shown(p, new Formバイタル());
 			form.Init();
-			var table = Get<UserControlバイタル>(form, "userControlバイタル1");
-			// 追加 on the table's tool bar, then a double click on the temperature cell it moves to
-			var bar = Get<ToolBar>(Get<UserControl>(table, "karteToolMonsin1"), "toolBar1");
-			typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.Instance | BindingFlags.NonPublic)
-				.Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(bar.Buttons.Cast<ToolBarButton>().First(b => b.ImageIndex == 3)) });
-			p.Answers.Enqueue(new Action<Form>(f =>
-			{
-				f.Controls.Find("textBox値", true)[0].Text = "37.5";
-				Click(f, "buttonOK");
-			}));
-			Raise(Get<Sheet>(table, "VitalSheet"), "OnDoubleClick", EventArgs.Empty);
+			SessionTests.Vital(p, form, "37.5");
 
 			Get<MainMenu>(form, "Table").MenuItems[1].PerformClick();
 			var graph = Get<UserControlバイタルグラフ>(form, "userControlバイタルグラフ2");

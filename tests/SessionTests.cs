@@ -70,14 +70,15 @@ public class SessionTests
 		return 共変.カルテ履歴.Select(k => k.N02_カルテNO + "_" + k.N03_修正NO + ":" + new RichInkTextBox { Rtf = k.N07_SOAP }.Text.TrimEnd()).ToArray();
 	}
 
-	/// <summary>A temperature on a new row of the vitals table, typed in the value dialog.</summary>
-	static void Vital(ProgramHarness p, Form診療メニュー menu, string temperature)
+	/// <summary>A temperature on a new row of the vitals table: 追加 on its tool bar, then a double click on the
+	/// temperature cell it moves to, and the value typed in the value dialog.</summary>
+	internal static void Vital(ProgramHarness p, Formバイタル form, string temperature)
 	{
-		var vitals = Get<UserControlバイタル>(Get<Formバイタル>(menu, "frmバイタル"), "userControlバイタル1");
+		var vitals = Get<UserControlバイタル>(form, "userControlバイタル1");
 		var bar = Get<ToolBar>(Get<UserControl>(vitals, "karteToolMonsin1"), "toolBar1");
 		typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.Instance | BindingFlags.NonPublic)
 			.Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(bar.Buttons.Cast<ToolBarButton>().First(b => b.ImageIndex == 3)) });
-		p.Answers.Enqueue(new Action<Form>(f => { f.Controls.Find("textBox値", true)[0].Text = temperature; Click(f, "buttonOK"); }));
+		p.Answers.Enqueue(ValueDialog(temperature));
 		Raise(Get<Sheet>(vitals, "VitalSheet"), "OnDoubleClick", EventArgs.Empty);
 	}
 
@@ -89,16 +90,9 @@ public class SessionTests
 		Click(order, "button検索");
 		var found = Get<ListView>(order, "listView一覧");
 		found.Items[0].Selected = true;
-		p.Answers.Enqueue(new Action<Form>(f =>
-		{
-			var usage = (UserControl)f.Controls.Find("userControlオーダ用法設定1", true)[0];
-			var list = Get<ListView>(usage, "listView一覧");
-			list.Items[0].Selected = true;
-			Raise(list, "OnClick", EventArgs.Empty);
-			Click(usage, "buttonOK");
-		}));
-		foreach (string value in new[] { "3", "7" })
-			p.Answers.Enqueue(new Action<Form>(f => { f.Controls.Find("textBox値", true)[0].Text = value; Click(f, "buttonOK"); }));
+		p.Answers.Enqueue(UsageDialog("After meals"));
+		p.Answers.Enqueue(ValueDialog("3"));
+		p.Answers.Enqueue(ValueDialog("7"));
 		Raise(found, "OnClick", EventArgs.Empty);
 		Click(order, "buttonGO");
 	}
@@ -126,7 +120,7 @@ public class SessionTests
 			text.Ink = true;
 			KarteControlTests.Stroke(text, 10, 10, 50, 30, 90, 20);
 			byte[] ink = text.myInkOverlay.Ink.Save();
-			Vital(p, menu, "37.5");
+			Vital(p, Get<Formバイタル>(menu, "frmバイタル"), "37.5");
 			Order(p, menu);
 
 			End(menu, "診療済");
@@ -268,7 +262,7 @@ public class SessionTests
 			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PrintWord11.DLL"), Path.Combine(p.Dir.Path, "PrintWord11.DLL"));
 			var menu = Session(p, "menuItem患者診療");
 			ChartText(menu).Text = "Cough and fever";
-			Vital(p, menu, "38.2");
+			Vital(p, Get<Formバイタル>(menu, "frmバイタル"), "38.2");
 			Order(p, menu);
 			Get<RichInkTextBox>(Get<UserControlサマリ>(Get<Formサマリー>(menu, "frmサマリー"), "userControlサマリ1"), "richInkTextBox1").Text = "Asthma since 2010";
 			MenuItem(menu, "表示", "病名").PerformClick();

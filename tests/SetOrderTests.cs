@@ -48,24 +48,6 @@ public class SetOrderTests
 		f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
 	};
 
-	/// <summary>Form項目入力 asking for a number: the value typed, then OK.</summary>
-	static Action<Form> Value(string value) => f =>
-	{
-		Control panel = f.Controls.Find("panel値", true)[0];
-		panel.Controls.OfType<TextBox>().Single().Text = value;
-		panel.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
-	};
-
-	/// <summary>Form項目入力 asking for the usage (UserControlオーダ用法設定): the usage clicked, then OK.</summary>
-	static Action<Form> Usage(string usage) => f =>
-	{
-		var panel = (UserControl)f.Controls.Find("userControlオーダ用法設定1", true)[0];
-		var list = Get<ListView>(panel, "listView一覧");
-		list.Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == usage).Selected = true;
-		Raise(list, "OnClick", EventArgs.Empty);
-		Click(panel, "buttonOK");
-	};
-
 	/// <summary>In the order control: the drug searched (内服) and clicked, its prompts answered.</summary>
 	static void AddDrug(ProgramHarness p, string name, params Action<Form>[] prompts)
 	{
@@ -90,8 +72,8 @@ public class SetOrderTests
 			Assert.Equal(new[] { "00010 感冒セット" }, SetNames(p));
 
 			Click(Orders(p), "button編集");
-			AddDrug(p, "カゼ錠", Usage("1日3回毎食後"), Value("2"), Value("5"));
-			AddDrug(p, "イブ錠", Value("1"));
+			AddDrug(p, "カゼ錠", UsageDialog("1日3回毎食後"), ValueDialog("2"), ValueDialog("5"));
+			AddDrug(p, "イブ錠", ValueDialog("1"));
 			Click(Orders(p), "buttonGO");
 			Click(Orders(p), "button終了");
 			Assert.Equal(new[] { "カゼ錠|1日3回毎食後|2|5", "イブ錠|1日3回毎食後|1|5" }, OrderRows(p));
