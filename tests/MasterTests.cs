@@ -210,6 +210,32 @@ public class MasterTests
 	}
 
 	[Fact]
+	public void LeavingTheUsageMasterWithoutSavingKeepsTheUsageCodeThatAnOrderTakes()
+	{
+		// the doctor's usage "After meals" is the ministry's usage 1
+		using (var p = SessionTests.Received(h =>
+		{
+			Directory.CreateDirectory(Path.Combine(h.Dir.Path, "data", "厚生省"));
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "厚生省", "用法.csv"), Path.Combine(h.Dir.Path, "data", "厚生省", "用法.csv"));
+			h.Write(@"data\利用者\d1\マスタ用法.CSV", "1,１日３回毎食後,After meals,ｼｮｸｺﾞ,,,,,,,,,,,内服," + string.Join(",", Enumerable.Repeat("", 23)));
+		}))
+		{
+			Open(p, "menuItem用法");
+			Finish(p, "No");
+			p.Pick("1001");
+			var menu = SessionTests.Session(p, "menuItem患者診療");
+			SessionTests.Order(p, menu);
+			SessionTests.End(menu, "診療済");
+			共変.環境.診療カルテNO = "000001";
+			共変.環境.診療カルテ枝番 = "0";
+			共変.環境.診療年月日 = 共変.環境.マシン起動年月日;
+			共通処理F.CsvRead(209);
+			var drug = 共変.オーダ.Single(o => o.N04_コード == "610406079");
+			Assert.Equal(("After meals", "1"), (drug.N17_用法, drug.N16_用法コード));
+		}
+	}
+
+	[Fact]
 	public void SelfPayItemAddedByHandIsCheckedSavedAndReadBack()
 	{
 		using (var p = Started())

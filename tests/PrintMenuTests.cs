@@ -64,17 +64,23 @@ public class PrintMenuTests
 			string doc = PrintPrescription(p, "処方箋雛形", "一包化\r\n粉砕可");
 			foreach (string s in new[] { "山田太郎", "ムコスタ錠１００ｍｇ", "ガスター錠１０ｍｇ", "分３　毎食後", "7日分", "一包化", "粉砕可" })
 				Assert.Contains(s, doc);
+			// the age as 年齢算出 gives it, in years and months
+			Assert.Matches(@"（\d+才\d\d月）", doc);
 			Assert.DoesNotContain("処方箋印刷に失敗しました。", p.Messages);
 		}
 	}
 
-	[Fact]
-	public void TemplateAddedInThePrintSettingsIsUsedByTheNextPrint()
+	[Theory]
+	// a template from elsewhere is copied into the template folder; one from that folder itself stays as it is
+	[InlineData("")]
+	[InlineData("data/共通")]
+	public void TemplateAddedInThePrintSettingsIsUsedByTheNextPrint(string folder)
 	{
 		using (var p = PatientWithChart())
 		{
-			string template = Path.Combine(p.Dir.Path, "院外処方箋.dot");
-			File.WriteAllText(template, "院外用\n" + File.ReadAllText(Path.Combine(p.Dir.Path, "data/共通/処方箋雛形.dot")));
+			string template = Path.Combine(p.Dir.Path, folder, "院外処方箋.dot");
+			string text = "院外用\n" + File.ReadAllText(Path.Combine(p.Dir.Path, "data/共通/処方箋雛形.dot"));
+			File.WriteAllText(template, text);
 			Control recipe = null;
 			p.Answers.Enqueue(new Action<Form>(f =>
 			{
@@ -94,7 +100,7 @@ public class PrintMenuTests
 			}));
 			p.Menu("menuItem印刷設定");
 
-			Assert.True(File.Exists(Path.Combine(p.Dir.Path, "data/共通/院外処方箋.dot")));
+			Assert.Equal(text, File.ReadAllText(Path.Combine(p.Dir.Path, "data/共通/院外処方箋.dot")));
 			Assert.StartsWith("院外用\n", PrintPrescription(p, "院外処方箋", "一包化"));
 		}
 	}

@@ -67,7 +67,7 @@ public class SessionTests
 	{
 		共変.環境.患者ID = "1001";
 		共通処理F.CsvRead(244);
-		return 共変.カルテ履歴.Select(k => k.N02_カルテNO + "_" + k.N03_修正NO + ":" + new RichInkTextBox { Rtf = k.N07_SOAP }.Text.TrimEnd()).ToArray();
+		return 共変.カルテ履歴.Select(k => k.N02_カルテNO + "_" + k.N03_修正NO + ":" + k.N07_SOAP.TrimEnd()).ToArray();
 	}
 
 	/// <summary>A temperature on a new row of the vitals table: 追加 on its tool bar, then a double click on the
@@ -136,10 +136,43 @@ public class SessionTests
 			共通処理F.CsvRead(210);
 			Assert.Equal("37.5", 共変.バイタル.Single().N05_体温);
 			Assert.Equal(new[] { "000001_0:Headache, since 2 days" }, Charts());
+			// the history marks the drug order, and no other kind
+			var row = 共変.カルテ履歴.Single();
+			Assert.Equal(("", "●", "", "", ""), (row.N14_ORDER診療フラグ, row.N15_ORDER薬フラグ, row.N16_ORDER注射フラグ, row.N17_ORDERその他フラグ, row.N18_ORDER検査フラグ));
 			var loaded = new RichInkTextBox();
 			共通処理F.Csv名取得(221, out string inkFile, 1);
 			loaded.LoadInkData(inkFile);
 			Assert.Equal(ink, loaded.myInkOverlay.Ink.Save());
+		}
+	}
+
+	[Fact]
+	public void AnImageAddedToAChartIsCopiedToItsFolderAndItsThumbnailOpensInTheDisplay()
+	{
+		using (var p = Received())
+		{
+			Consultation(p, "First visit");
+			var menu = Session(p, "menuItem患者診療");
+			var history = Get<Sheet>(Get<UserControl>(Get<Formカルテ履歴>(menu, "frmカルテ履歴"), "userControlカルテ履歴1"), "RirekiSheet2");
+			history.ActivePosition = new Position(0, 0);
+			Raise(history, "OnClick", EventArgs.Empty);
+			string image = Path.Combine(p.Dir.Path, "xray.png");
+			using (var b = new Bitmap(40, 30)) b.Save(image, System.Drawing.Imaging.ImageFormat.Png);
+			var images = Get<Form検査画像>(menu, "frm検査画像");
+			p.Answers.Enqueue(new Action<Form>(f =>
+			{
+				var dialog = Get<OpenFileDialog>(images, "openFileDialog1");
+				Get<ComboBox>(dialog, "fileNameComboBox").Text = image;
+				Click(dialog, "openSaveButton");
+			}));
+			Get<MainMenu>(images, "mainMenu1").MenuItems[0].PerformClick();
+
+			Assert.Equal(new[] { "検査画像が追加されました。" }, p.Messages);
+			Assert.True(File.Exists(Path.Combine(p.Dir.Path, "data/患者/1001", 共変.環境.マシン起動年月日, "000001/xray.png")));
+			var thumbnail = Get<Panel>(Get<UserControl検査画像>(images, "userControl検査画像1"), "panel1").Controls.OfType<PictureBox>().Single();
+			Raise(thumbnail, "OnClick", EventArgs.Empty);
+			Assert.Equal(new Size(40, 30), Get<PictureBox>(Get<Form検査画像表示>(menu, "frm検査画像表示"), "inkPicture1").Image.Size);
+			End(menu, "診療済");
 		}
 	}
 

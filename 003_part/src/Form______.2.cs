@@ -95,7 +95,7 @@ namespace 電子カルテ
 		//******************************
 		public void 画像表示(string imgpath)
 		{
-			this.inkPicture1.Image = Image.FromFile(imgpath);
+			this.inkPicture1.Image = Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(imgpath)));
 			this.inkPicture1.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
 			string imgname = imgpath.Substring(imgpath.LastIndexOf(@"\"));
 			this.Text = "検査画像表示[" + imgname + "]";

@@ -197,6 +197,9 @@ namespace 電子カルテ
 			frm検査画像.frmカルテ履歴 = frmカルテ履歴;
 			frm検査画像.frm診療録 = frm診療録;
 			frm承認履歴 = new Form承認履歴(frm診療録);
+			// Mono draws no menu bar on a tool window: these two need theirs (テーブル/グラフ, 画像追加)
+			frmバイタル.FormBorderStyle = FormBorderStyle.FixedSingle;
+			frm検査画像.FormBorderStyle = FormBorderStyle.FixedSingle;
 			userControl病名1 = new UserControl病名();
 			frm病名 = 画面作成(userControl病名1, "病名");
 			userControl問診入力1 = new UserControl問診入力();
@@ -490,8 +493,23 @@ namespace 電子カルテ
 					i位置 = i + 1;
 				}
 			}
+			// the history row holds the chart text as plain text and marks each kind of order the chart holds (by the
+			// 分類 before the 区分's separator)
+			共構_カルテ k履歴 = 共変.カルテ[0];
+			k履歴.N07_SOAP = frm診療録.userControl診療1.richInkTextBox1.Text;
+			foreach (共構_オーダ o in 共変.オーダ)
+			{
+				switch (o.N05_区分.Split(' ')[0])
+				{
+					case "内服": case "頓服": case "外用": k履歴.N15_ORDER薬フラグ = "●"; break;
+					case "注射": case "手技": k履歴.N16_ORDER注射フラグ = "●"; break;
+					case "画像": case "生体": k履歴.N18_ORDER検査フラグ = "●"; break;
+					case "処置": case "リハ": case "指導": k履歴.N14_ORDER診療フラグ = "●"; break;
+					default: k履歴.N17_ORDERその他フラグ = "●"; break;
+				}
+			}
 			ArrayList a履歴 = new ArrayList(共変.カルテ履歴);
-			a履歴.Insert(i位置, 共変.カルテ[0]);
+			a履歴.Insert(i位置, k履歴);
 			共変.カルテ履歴 = (共構_カルテ[])a履歴.ToArray(typeof(共構_カルテ));
 			共通処理F.CsvWrite(244);
 		}

@@ -436,8 +436,8 @@ namespace 電子カルテ
 			{
 				string s名称 = this.選択名称();
 				this.userControlオーダ1.セットオーダ取得(s名称, s名称, ref this.Mk詳細);
-				this.userControlオーダ1.ReadOnly = true;
 				this.panel左.Visible = true;
+				this.userControlオーダ1.ReadOnly = true;
 				this.一覧表示_詳細();
 			}
 			catch (Exception ex)

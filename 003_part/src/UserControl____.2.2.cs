@@ -337,7 +337,7 @@ namespace 電子カルテ
                 pictureBox[j].TabIndex = j;
                 pictureBox[j].TabStop = false;
                 pictureBox[j].BorderStyle = BorderStyle.FixedSingle;
-                pictureBox[j].Image = System.Drawing.Image.FromFile(imgpathes[j]);
+                pictureBox[j].Image = System.Drawing.Image.FromStream(new MemoryStream(File.ReadAllBytes(imgpathes[j])));
                 pictureBox[j].Click += new EventHandler(pictureBox_Click);
                 pictureBox[j].SizeMode = PictureBoxSizeMode.StretchImage;
                 panel1.Controls.Add(pictureBox[j]);
@@ -366,7 +366,7 @@ namespace 電子カルテ
             onDoClickHandler();
 
             //image表示      
-            inkPictureタブレットPC表示用.Image = System.Drawing.Image.FromFile(pb.Name);
+            inkPictureタブレットPC表示用.Image = System.Drawing.Image.FromStream(new MemoryStream(File.ReadAllBytes(pb.Name)));
             inkPictureタブレットPC表示用.InkEnabled = true;
         }
 

@@ -336,7 +336,7 @@ namespace 電子カルテ
 							共変.環境.Login利用者ID = 共変.環境.前回利用者ID;
 							共変.環境.Loginパスワード = 共変.マ利用者[idx].N06_パスワード;
 							this.Ms利用者名称 = 共変.マ利用者[idx].N03_名称;
-							this.Ms職種 = 共変.マ利用者[idx].N02_所属科;
+							this.Ms職種 = 共変.マ利用者[idx].N05_職種;
 							flg = true;
 							break;
 						}

@@ -3161,6 +3161,12 @@ namespace 電子カルテ
 
             Cursor.Current = Cursors.Default;
 
+            // not saved: the usage master in memory is read again, as the merge blanked codes in it
+            if (!b1 && Msタイトル == "用法画面")
+            {
+                共通処理F.CsvRead(109);
+            }
+
             if (this.event画面遷移 != null)
             {
                 this.event画面遷移(this, e);

@@ -396,7 +396,7 @@ namespace 電子カルテ.print
 
                 // After this block the template always sits in defaultDir under inFileName, which
                 // is the only name the settings store.
-                if (inDir != this.defaultDir)
+                if (Path.GetFullPath(inDir) != Path.GetFullPath(this.defaultDir))
                 {
                     // 同フォルダ内に既に同名ﾌｧｲﾙが存在しているか確認
                     string defaultPath = Path.Combine(this.defaultDir, inFileName);
