@@ -226,11 +226,7 @@ public class MasterTests
 			var menu = SessionTests.Session(p, "menuItem患者診療");
 			SessionTests.Order(p, menu);
 			SessionTests.End(menu, "診療済");
-			共変.環境.診療カルテNO = "000001";
-			共変.環境.診療カルテ枝番 = "0";
-			共変.環境.診療年月日 = 共変.環境.マシン起動年月日;
-			共通処理F.CsvRead(209);
-			var drug = 共変.オーダ.Single(o => o.N04_コード == "610406079");
+			var drug = SessionTests.FirstChartOrders().Single(o => o.N04_コード == "610406079");
 			Assert.Equal(("After meals", "1"), (drug.N17_用法, drug.N16_用法コード));
 		}
 	}

@@ -52,6 +52,16 @@ public class SessionTests
 	static MenuItem MenuItem(Form診療メニュー menu, string top, string item) =>
 		Get<MainMenu>(menu, "mainMenu1").MenuItems.Cast<MenuItem>().First(i => i.Text == top).MenuItems.Cast<MenuItem>().First(i => i.Text == item);
 
+	/// <summary>The orders of today's first chart (000001), as the next session reads them; the chart stays chosen.</summary>
+	internal static 共構_オーダ[] FirstChartOrders()
+	{
+		共変.環境.診療カルテNO = "000001";
+		共変.環境.診療カルテ枝番 = "0";
+		共変.環境.診療年月日 = 共変.環境.マシン起動年月日;
+		共通処理F.CsvRead(209);
+		return 共変.オーダ;
+	}
+
 	static RichInkTextBox ChartText(Form診療メニュー menu) => Get<Form診療録>(menu, "frm診療録").userControl診療1.richInkTextBox1;
 
 	/// <summary>A 診療 session in which the chart text is typed, then ended as 診療済.</summary>
@@ -126,11 +136,7 @@ public class SessionTests
 			End(menu, "診療済");
 			Assert.True(p.Main.Visible);
 			Assert.Equal("診療済", ProgramTests.Reception("1001").N03_状態);
-			共変.環境.診療カルテNO = "000001";
-			共変.環境.診療カルテ枝番 = "0";
-			共変.環境.診療年月日 = 共変.環境.マシン起動年月日;
-			共通処理F.CsvRead(209);
-			var drug = 共変.オーダ.Single(o => o.N04_コード == "610406079");
+			var drug = FirstChartOrders().Single(o => o.N04_コード == "610406079");
 			Assert.Equal(("After meals", "3", "7"), (drug.N17_用法, drug.N14_数量, drug.N15_回数));
 			// the chart's other files, as the next session reads them
 			共通処理F.CsvRead(210);
@@ -349,11 +355,8 @@ public class SessionTests
 			sets.Items[0].Selected = true;
 			Raise(sets, "OnClick", EventArgs.Empty);
 			End(menu, "診療済");
-			共変.環境.診療カルテNO = "000001";
-			共変.環境.診療カルテ枝番 = "0";
-			共変.環境.診療年月日 = 共変.環境.マシン起動年月日;
-			共通処理F.CsvRead(209);
-			Assert.Equal(("Kakkonto", "3", "5"), (共変.オーダ.Single().N10_名称, 共変.オーダ.Single().N14_数量, 共変.オーダ.Single().N15_回数));
+			var saved = FirstChartOrders().Single();
+			Assert.Equal(("Kakkonto", "3", "5"), (saved.N10_名称, saved.N14_数量, saved.N15_回数));
 		}
 	}
 }
