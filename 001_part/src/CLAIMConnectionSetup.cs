@@ -593,8 +593,15 @@ namespace 電子カルテ.レセ接続
             // int.
             data.LogDeleteRange = (int)numUDLogDeleteRange.Value;
             // The settings are saved before the form closes. The button's DialogResult is OK, so
-            // the dialog closes after this handler returns.
-            CLAIMConnectionSetupData.save(data);
+            // the dialog closes after this handler returns; a failed save is shown to the user.
+            try
+            {
+                CLAIMConnectionSetupData.save(data);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
         }
 
         /// <summary>

@@ -269,7 +269,8 @@ namespace 電子カルテ.レセ接続
             }
             catch
             {
-                // do nothing
+                // pass the error to the caller
+                throw;
             }
         }
 
