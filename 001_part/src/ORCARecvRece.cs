@@ -71,10 +71,11 @@ namespace 電子カルテ.レセ接続
         private void listenThread()
         {
             int seq = 0;
+            TcpListener server = null;
             try
             {
                 seq = 1;
-                TcpListener server =
+                server =
                     new TcpListener(IPAddress.Any, recvPort);
                 seq = 2;
                 server.Start();
@@ -101,6 +102,11 @@ namespace 電子カルテ.レセ接続
                     DateTime.Now.ToString(),
                     seq,
                     e.Message);
+                if (server != null)
+                {
+                    server.Stop();
+                }
+                isRecvRun = false;
             }
         }
 
@@ -126,7 +132,7 @@ namespace 電子カルテ.レセ接続
                         break;
                     }
                     data = appendByteArray(data, buffer, length);
-                } while (stream.DataAvailable);
+                } while (stream.DataAvailable || data[data.Length - 1] != 0x04);
 
                 loop_seq = 16;
                 if (data[data.Length - 1] == 0x04)
