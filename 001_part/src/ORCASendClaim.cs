@@ -80,6 +80,8 @@ namespace 電子カルテ.レセ接続
                     DateTime.Now.ToString(),
                     seq,
                     e.Message);
+
+                sockMes(seq, state);
             }
         }
     }
