@@ -14,7 +14,7 @@ namespace KarteControl
 
         /// <summary>
         /// Same pattern as Consult: the private list is not serialized and is empty after loading,
-        /// so Add and RemoveAt see only sets added since.
+        /// so Add rebuilds it from SetCollection first.
         /// </summary>
         [XmlElement("セット")]
         public Set[] SetCollection;
@@ -27,6 +27,7 @@ namespace KarteControl
         }
         public void Add(Set NewSet)//セットを追加する
         {
+            this.ArraySetCollection = new System.Collections.ArrayList(this.SetCollection ?? new Set[0]);
             this.ArraySetCollection.Add(NewSet);
             this.SetCollection = new Set[this.ArraySetCollection.Count];
             for (int i = 0; i < this.ArraySetCollection.Count; i++)
