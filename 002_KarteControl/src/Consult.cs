@@ -35,8 +35,9 @@ namespace KarteControl
         }
         public void Add(Category NewCategory)//カテゴリーを追加する
         {
-            // The array is rebuilt from the list alone. On a Consult returned by deserialize, the
-            // first Add leaves only the new category, since the list starts empty there.
+            // The list is first refilled from the array, so categories loaded by deserialize are
+            // kept when the array is rebuilt.
+            this.ArrayCategoryCollection = new System.Collections.ArrayList(this.CategoryCollection ?? new Category[0]);
             this.ArrayCategoryCollection.Add(NewCategory);
             this.CategoryCollection = new Category[this.ArrayCategoryCollection.Count];
             for (int i = 0; i < this.ArrayCategoryCollection.Count; i++)
@@ -71,8 +72,9 @@ namespace KarteControl
                     serializer.Serialize(fs, this);
                 }
             }
-            catch
+            catch (System.Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }//function(serialize)_End
 
