@@ -320,7 +320,7 @@ namespace KarteControl
             ConsultData = new ArrayList();
             // Handlers are detached before disposal so a disposed entry cannot keep raising events
             // into this control.
-            for (int i = 0; i < this.panel問診内容.Controls.Count; i++)
+            for (int i = this.panel問診内容.Controls.Count - 1; i >= 0; i--)
             {
                 KarteConsult kr = (KarteConsult)this.panel問診内容.Controls[i];
                 kr.OnSelect -= new KarteConsult.SelectHandler(kc_OnSelect);
