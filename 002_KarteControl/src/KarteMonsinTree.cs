@@ -536,7 +536,7 @@ namespace KarteControl
 		}
 		/// <summary>
 		/// Rebuilds the whole tree from disk. The patient root exists only outside edit mode, so in
-		/// edit mode 患者ノード remains as it was before.
+		/// edit mode 患者ノード is null.
 		/// </summary>
 		public void CreateTree()
 		{
@@ -547,6 +547,10 @@ namespace KarteControl
 			{
 				treeView1.Nodes.Add("患者");
 				患者ノード = treeView1.Nodes[1];
+			}
+			else
+			{
+				患者ノード = null;
 			}
 			TreeData = new Hashtable();
 			
