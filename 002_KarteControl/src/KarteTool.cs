@@ -72,7 +72,7 @@ namespace KarteControl
             this.MarkerSize = 1;
             this.PenColor = Color.Blue;
             this.MarkerColor = Color.Black;
-            this.TextColor = Color.Red;
+            this.TextColor = Color.Black;
             // Keep the marker icon as loaded, before any stripe is drawn, because every marker
             // size or colour change starts from this copy. This must run after InitializeComponent
             // has filled imageList1.
@@ -637,7 +637,7 @@ namespace KarteControl
                 // In text mode the eraser is not shown as pushed and the text button stays pushed.
                 // In marker or highlighter mode the eraser replaces them. EraserClick is raised in
                 // both cases.
-                if (this.toolBarButton1.Pushed == false)
+                if (this.toolBarButton1.Pushed == false || this._PenOnly)
                 {
                     this.toolBarButton2.Pushed = false;
                     this.toolBarButton3.Pushed = false;
