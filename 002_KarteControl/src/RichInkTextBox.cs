@@ -78,8 +78,8 @@ namespace KarteControl
 		}
 		#endregion
 
-		private static int iPos         = 0;		//縦スクロール位置
-		private static int iTrackPos    = 0; 		//縦スクロール位置(ドラッグ中)
+		private int iPos         = 0;		//縦スクロール位置
+		private int iTrackPos    = 0; 		//縦スクロール位置(ドラッグ中)
 		private const int SIF_RANGE     = 0x0001;
 		private const int SIF_PAGE      = 0x0002;
 		private const int SIF_POS       = 0x0004;
@@ -239,8 +239,7 @@ namespace KarteControl
                     // GetScrollInfo and SetScrollPos below receive 1 as fnBar.
                     this.si.fMask     =   SIF_POS | SIF_TRACKPOS ;
                     RichInkTextBox.GetScrollInfo( this.Handle , SIF_RANGE, ref this.si );
-                    // iPos and iTrackPos are static, so every instance of this control shares the
-                    // last seen scroll position.
+                    // iPos and iTrackPos hold the last scroll position seen by this instance.
                     if( iPos != si.nPos )
                     {
                         Point pt    =   new Point( 0 , si.nPos );
@@ -577,6 +576,8 @@ namespace KarteControl
 
 			float fSize = this.SelectionFont.Size;			// フォントサイズ
 			this.SelectionFont = new Font( this.Font.Name, fSize, fStyle );
+			this.SelectionStart		+= this.SelectionLength ;	// カーソル位置を調整
+			this.SelectionLength	= 0 ;						// 選択範囲を０に設定
 			// フォントを戻す
 			if( restyle )
 			{
@@ -626,7 +627,7 @@ namespace KarteControl
         public void LoadInkData( string sFileName )
         {
             // Existing strokes are removed even if the file does not exist. After loading, the
-            // overlay is left disabled whatever Ink is set to.
+            // overlay is enabled again if pen mode is on.
             myInkOverlay.Ink.DeleteStrokes();
             if( System.IO.File.Exists( sFileName ) )
             {
@@ -641,6 +642,7 @@ namespace KarteControl
 
                 myInkOverlay.Enabled        = false;
                 myInkOverlay.Ink            = ink;
+                myInkOverlay.Enabled        = _Ink;
             
                 file.Close();
             }
