@@ -14,7 +14,7 @@ namespace KarteControl
 
         /// <summary>
         /// Only this array is written to XML. After loading, the private list is empty, so Insert,
-        /// Add and RemoveAt work from it alone and ignore loaded entries.
+        /// Add and RemoveAt first rebuild it from this array.
         /// </summary>
         [XmlElement("データ")]
         public Data[] DataCollection;
@@ -31,6 +31,7 @@ namespace KarteControl
         /// </summary>
         public void Insert(int index, Data NewData)//コンサルデータを挿入する
         {
+            this.ArrayDataCollection = new System.Collections.ArrayList(this.DataCollection ?? new Data[0]);
             this.ArrayDataCollection.Insert(index, NewData);
             this.DataCollection = new Data[this.ArrayDataCollection.Count];
             for (int i = 0; i < this.ArrayDataCollection.Count; i++)
@@ -41,6 +42,7 @@ namespace KarteControl
 
         public void Add(Data NewData)//コンサルデータを追加する
         {
+            this.ArrayDataCollection = new System.Collections.ArrayList(this.DataCollection ?? new Data[0]);
             this.ArrayDataCollection.Add(NewData);
             this.DataCollection = new Data[this.ArrayDataCollection.Count];
             for (int i = 0; i < this.ArrayDataCollection.Count; i++)
@@ -51,6 +53,7 @@ namespace KarteControl
 
         public void RemoveAt(int index)//コンサルデータを削除する
         {
+            this.ArrayDataCollection = new System.Collections.ArrayList(this.DataCollection ?? new Data[0]);
             this.ArrayDataCollection.RemoveAt(index);
             this.DataCollection = new Data[this.ArrayDataCollection.Count];
             for (int i = 0; i < this.ArrayDataCollection.Count; i++)
