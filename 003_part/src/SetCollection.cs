@@ -167,7 +167,7 @@ namespace 電子カルテ
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(SetCollection));
                     SetCollection result;
-                    using (FileStream fs = new FileStream(directory + filename, FileMode.Open))
+                    using (FileStream fs = new FileStream(directory + filename, FileMode.Open, FileAccess.Read))
                     {
                         result = (SetCollection)serializer.Deserialize(fs);
                     }
@@ -178,7 +178,7 @@ namespace 電子カルテ
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(SetCollection));
                     SetCollection result;
-                    using (FileStream fs = new FileStream(defaultDir + filename, FileMode.Open))
+                    using (FileStream fs = new FileStream(defaultDir + filename, FileMode.Open, FileAccess.Read))
                     {
                         result = (SetCollection)serializer.Deserialize(fs);
                     }
