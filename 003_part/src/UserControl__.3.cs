@@ -1178,7 +1178,7 @@ namespace 電子カルテ
         /// <summary>
         /// Rebuilds 共変.病名修飾語 from Hash病名一覧 and writes it to file 213. The first pass only counts
         /// entries, so the array can be sized exactly before the second pass fills it. If no row
-        /// has any modifier, it returns early: 共変.病名修飾語 is left as it was and nothing is written.
+        /// has any modifier, 共変.病名修飾語 becomes an empty array and file 213 is written empty.
         /// </summary>
         private void 病名修飾_write()
         {
@@ -1200,10 +1200,12 @@ namespace 電子カルテ
 
                     }
                 }
-                // An empty result must not reach the allocation below: with no entries there is
-                // nothing to save.
+                // With no entries, an empty array is stored and written so that removed modifiers
+                // are not loaded again.
                 if (iCnt == 0)
                 {
+                    共変.病名修飾語 = new 共構_病名修飾語[0];
+                    共通処理F.CsvWrite(213);
                     return;
                 }
                 共変.病名修飾語 = new 共構_病名修飾語[iCnt];
