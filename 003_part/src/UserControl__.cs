@@ -220,6 +220,7 @@ namespace 電子カルテ
                 string sSagyosyaID = "";
 
                 Msタイトル = Vsタイトル;
+                Ms患者ID = 共変.環境.患者ID;
 
                 if (共変.権限.N15_カルテ承認 == "○")
                 {
