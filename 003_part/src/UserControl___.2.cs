@@ -111,6 +111,7 @@ namespace 電子カルテ
                 // The chart number is read again, so the history shows the chart selected now
                 // rather than the one from 初期処理.
                 this.MsカルテNO = 共変.環境.診療カルテNO;
+                this.combo診察.Items.Clear();
                 this.一覧表示_全体();
             }
             catch (Exception e)
