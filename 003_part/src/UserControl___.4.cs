@@ -625,8 +625,9 @@ using GrapeCity.Win.ElTabelle.Editors;
 					}
 					// 目的グループが存在するなら移動
 					if (Ri目的行 >= 0) {
+						int	Ri走査終了 = sheet一覧.MaxRows;
 						// 選択グループと同じグループを探して複製
-						for (int Ri = 0; Ri < sheet一覧.MaxRows; Ri++) {
+						for (int Ri = 0; Ri < sheet一覧.MaxRows && Ri < Ri走査終了; Ri++) {
 							string	W行グ = "";
                             共通部品.Sheet項目取得_文字(sheet一覧, Mc表1_グループ番号, Ri, ref W行グ);
 							if (W行グ == W移動元行Ｇ) {
@@ -648,6 +649,9 @@ using GrapeCity.Win.ElTabelle.Editors;
 								// 不要行削除
 								sheet一覧.RemoveRow(Ri);
 								sheet一覧.MaxRows--;
+								if (Ri < Ri目的行) {
+									Ri走査終了 = Math.Min(Ri走査終了, Ri目的行) - 1;
+								}
 								Ri--;
 							}
 						}
