@@ -1109,11 +1109,11 @@ namespace 電子カルテ
             int intRow;
             共構_利用者[] 共Tmp = new 共構_利用者[共変.マ利用者.Length];
 
-            System.Array.Copy(共Tmp, 共変.マ利用者, 共変.マ利用者.Length);
+            System.Array.Copy(共変.マ利用者, 共Tmp, 共変.マ利用者.Length);
 
             共変.マ利用者 = new 共構_利用者[共変.マ利用者.Length + 1];
 
-            System.Array.Copy(共変.マ利用者, 共Tmp, 共Tmp.Length);
+            System.Array.Copy(共Tmp, 共変.マ利用者, 共Tmp.Length);
 
             intRow = sheet全体.MaxRows - 1;
             データ設定_利用者1(intRow);
@@ -1155,11 +1155,12 @@ namespace 電子カルテ
             //マ利用者の配列の削除
             共構_利用者[] 共Tmp = new 共構_利用者[共変.マ利用者.Length];
 
-            System.Array.Copy(共Tmp, 共変.マ利用者, 共変.マ利用者.Length);
+            System.Array.Copy(共変.マ利用者, 共Tmp, 共変.マ利用者.Length);
 
             共変.マ利用者 = new 共構_利用者[共変.マ利用者.Length - 1];
 
-            System.Array.Copy(共変.マ利用者, 共Tmp, 共Tmp.Length - 1);
+            System.Array.Copy(共Tmp, 0, 共変.マ利用者, 0, introw);
+            System.Array.Copy(共Tmp, introw + 1, 共変.マ利用者, introw, 共Tmp.Length - introw - 1);
 
             this.workBook編集.Visible = true;
             this.sheet全体.Refresh();
