@@ -237,6 +237,8 @@ namespace 電子カルテ
                 {
                     Control c = panel1.Controls[j];
                     panel1.Controls.RemoveAt(j);
+                    PictureBox oldPb = c as PictureBox;
+                    if (oldPb != null && oldPb.Image != null) oldPb.Image.Dispose();
                     c.Dispose();
                 }
 
@@ -306,6 +308,8 @@ namespace 電子カルテ
             {
                 Control c = panel1.Controls[j];
                 panel1.Controls.RemoveAt(j);
+                PictureBox oldPb = c as PictureBox;
+                if (oldPb != null && oldPb.Image != null) oldPb.Image.Dispose();
                 c.Dispose();
             }
             inkPictureタブレットPC表示用.Image = null;
