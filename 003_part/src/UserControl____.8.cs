@@ -168,6 +168,7 @@ namespace 電子カルテ
             this.sheet全体.Text = "編集";
             this.sheet全体.ValueChanged += new ValueChangedEventHandler(this.sheet全体_ValueChanged);
             this.sheet全体.Click += new EventHandler(this.sheet全体_Click);
+            this.sheet全体.KeyUp += new KeyEventHandler(this.sheet全体_KeyUp);
             this.sheet詳細.Data = (SheetData) manager.GetObject("sheet詳細.Data");
             this.sheet詳細.Location = new Point(2, 2);
             this.sheet詳細.Name = "sheet詳細";
@@ -544,7 +545,7 @@ namespace 電子カルテ
         /// <summary>
         /// Merges the detail sheet back into Mk詳細. Records of other names are kept in their order,
         /// and this name's records are replaced by the sheet rows appended at the end. With an
-        /// empty sheet nothing changes.
+        /// empty sheet this name's records are all removed.
         /// </summary>
         private void データ取得_Sheet_詳細()
         {
@@ -555,7 +556,7 @@ namespace 電子カルテ
                 string str3 = "";
                 string str4 = "";
                 string[] strArray = new string[10];
-                if (this.sheet詳細.MaxRows >= 1)
+                if (this.sheet詳細.MaxRows >= 0)
                 {
                     共構_文言問診_詳細[] mk詳細 = new 共構_文言問診_詳細[this.sheet詳細.MaxRows];
                     for (int i = 0; i < this.sheet詳細.MaxRows; i++)
@@ -883,10 +884,14 @@ namespace 電子カルテ
             }
         }
 
+        private void sheet全体_KeyUp(object sender, KeyEventArgs e)
+        {
+            this.sheet全体_Click(sender, e);
+        }
+
         /// <summary>
         /// When a name cell is edited, every detail record filed under the previous name (Ms選択名称)
-        /// is renamed, so the details follow the renamed entry. Ms選択名称 itself keeps the old value
-        /// until the next click.
+        /// is renamed, so the details follow the renamed entry. Ms選択名称 then takes the new value.
         /// </summary>
         private void sheet全体_ValueChanged(object sender, ValueChangedEventArgs e)
         {
@@ -906,6 +911,7 @@ namespace 電子カルテ
                     }
                     row++;
                 }
+                this.Ms選択名称 = cell;
                 this.Mbl表示Flg = true;
                 Cursor.Current = Cursors.Default;
             }
