@@ -1179,6 +1179,8 @@ namespace 電子カルテ
 
                 if (AiCount == 0)
                 {
+                    共変.病名保険 = new 共構_病名保険[0];
+                    共通処理F.CsvWrite(252);
                     return;
                 }
 
@@ -1530,18 +1532,23 @@ namespace 電子カルテ
                 共通部品.Sheet項目取得_文字(sheetオーダ一覧, Mc表4_公費受給者番号, iActRow, ref sh公受者);
                 共通部品.Sheet項目取得_文字(sheetオーダ一覧, Mc表4_ID, iActRow, ref str比較ID);
                 共通部品.Sheet項目取得_文字(sheetオーダ一覧, Mc表4_グループ番号, iActRow, ref strpreGroupNO);
+                string str選択GroupNO = strpreGroupNO;
 
                 sheetオーダ一覧.Redraw = false;
 
                 for (i = 0; i < sheetオーダ一覧.MaxRows; i++)
                 {
                     共通部品.Sheet項目取得_文字(sheetオーダ一覧, Mc表4_グループ番号, i, ref strGroupNO);
+                    if (strGroupNO != str選択GroupNO)
+                    {
+                        continue;
+                    }
 
                     // The test uses the clicked row's values but is evaluated once per row, so
-                    // every row gets the same outcome. If the clicked row already carries the
-                    // selected insurance and subsidy, all rows on this visit date are cleared.
-                    // Otherwise all rows are set to the selection. The assignment therefore
-                    // applies to the whole visit, not to a single order.
+                    // every row of the clicked group gets the same outcome. If the clicked row
+                    // already carries the selected insurance and subsidy, the group's rows are
+                    // cleared. Otherwise they are set to the selection. The assignment therefore
+                    // applies to the whole group, not to a single order.
                     if (sh保険者番号 == Ms保険者番号 & str番号 == Ms番号 & sh記号 == Ms記号 & sh公負者 == Ms公費負担者番号 & sh公受者 == Ms公費受給者番号)
                     {
                         共通部品.Sheet項目設定(ref sheetオーダ一覧, Mc表4_健康保険者番号, i, "");
@@ -1569,19 +1576,28 @@ namespace 電子カルテ
                 //C#でのコード記述時は以下の配列操作を要注意
                 ワークオーダ保険リスト.RemoveAt(MiカルテNOindex);
                 // Maオーダ保険 is the same list object that the work list held for this visit date, and
-                // at first also the saved list's object. Clearing it empties those shared entries
-                // too, so the list is rebuilt below from the sheet.
-                Maオーダ保険.Clear();
+                // at first also the saved list's object. Removing the clicked group's entries changes
+                // those shared entries too, and the group's entry is re-added below from the sheet.
+                for (i = Maオーダ保険.Count - 1; i >= 0; i--)
+                {
+                    if (((共構_オーダ保険)Maオーダ保険[i]).N01_グループ番号 == str選択GroupNO)
+                    {
+                        Maオーダ保険.RemoveAt(i);
+                    }
+                }
                 if (bln削除 == true)
                 {
                     strpreGroupNO = "";
 
-                    // One entry is added per run of equal group numbers. For example, sheet groups
-                    // 1,1,2,2,1 give three entries (1, 2, 1). Duplicates appear only when the same
-                    // group number is not contiguous on the sheet.
+                    // One entry is added for the clicked group only; rows of other groups are
+                    // skipped, so their existing entries are kept.
                     for (i = 0; i < sheetオーダ一覧.MaxRows; i++)
                     {
                         共通部品.Sheet項目取得_文字(sheetオーダ一覧, Mc表4_グループ番号, i, ref strGroupNO);
+                        if (strGroupNO != str選択GroupNO)
+                        {
+                            continue;
+                        }
 
                         if (strpreGroupNO != strGroupNO)
                         {
@@ -1601,9 +1617,9 @@ namespace 電子カルテ
                         }
                     }
                 }
-                // When a removal happens, bln削除 stays false and an empty list is reinserted. That
-                // empty list is still non-null, so オーダ保険登録 writes it and the visit's saved
-                // assignments become empty.
+                // When a removal happens, bln削除 stays false and the list is reinserted without the
+                // clicked group's entry. The list is still non-null, so オーダ保険登録 writes it and
+                // that group's saved assignment is removed.
                 ワークオーダ保険リスト.Insert(MiカルテNOindex, Maオーダ保険);
             }
         }
