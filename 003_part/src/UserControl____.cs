@@ -356,6 +356,9 @@ namespace 電子カルテ
                         S = S + 1 ;
                     }
                 }
+                共構_バイタル[] wk結果 = new 共構_バイタル[S];
+                Array.Copy(共変.バイタル, wk結果, S);
+                共変.バイタル = wk結果;
  
             }
             catch (Exception ex)
