@@ -3064,7 +3064,13 @@ namespace 電子カルテ
             // The add handler sets the display guard back to true before returning, so the values
             // set below raise ValueChanged. That handler then stores them through the new row's
             // index column.
+            y = sheet全体.MaxRows;
             this.button行追加_Click(sender, e);
+            if (sheet全体.MaxRows == y)
+            {
+                Mbl表示Flg = true;
+                return;
+            }
 
             y = sheet全体.MaxRows - 1;
 
