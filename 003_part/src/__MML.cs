@@ -1261,6 +1261,7 @@ namespace 電子カルテ
 
                 // Paragraph 0 is not a diagnosis slot, so filling starts at index 1. Paragraph 1
                 // is the template that extra diagnoses are cloned from.
+                XmlNode templateParagraph = nodeListParagraph.Count > 1 ? nodeListParagraph.Item(1).Clone() : null;
                 int iCounter = 1;
                 for (int i = 0; i < 共変.病名.Length; i++)
                 {
@@ -1268,13 +1269,13 @@ namespace 電子カルテ
                     // paragraphs stay contiguous.
                     if (共変.病名[i].N15_削除フラグ != enum有無.あり.ToString())
                     {
-                        // When there are more live diagnoses than paragraphs, paragraph 1 is
-                        // cloned and appended. The live list makes the new clone reachable at
-                        // iCounter.
+                        // When there are more live diagnoses than paragraphs, the copy of
+                        // paragraph 1 taken before filling is cloned and appended. The live list
+                        // makes the new clone reachable at iCounter.
                         if (iCounter >= nodeListParagraph.Count)
                         {
 
-                            診断履歴Element.AppendChild(nodeListParagraph.Item(1).Clone());
+                            診断履歴Element.AppendChild(templateParagraph.Clone());
 
                         }
 
@@ -2008,7 +2009,7 @@ namespace 電子カルテ
 
                     XmlNodeList nodeBundle = nodeElementParagraphChange.GetElementsByTagName("claim:bundle");
 
-                    nodeElementParagraphChange.RemoveChild(nodeBundle.Item(0));
+                    nodeBundle.Item(0).ParentNode.RemoveChild(nodeBundle.Item(0));
 
                     for (int j = 0; j < nodeBundle.Count; j++)
                     {
