@@ -764,6 +764,7 @@ namespace 電子カルテ
                     dt.Columns.Add("表示名");
                     dt.Columns.Add("カナ");
                     dt.Columns.Add("点数");
+                    dt.Columns.Add("点数欄集計先識別");
                     dt.Columns.Add("経過措置年月日");
                     dt.Columns.Add("初再区分");
                     dt.Columns.Add("デフォルト");
