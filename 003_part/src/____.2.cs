@@ -1084,6 +1084,13 @@ namespace 電子カルテ
                     MessageBox.Show(CMsMsg_NoData, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return (false);
                 }
+                /* サマリー情報取得 */
+                ret = 共通帳票_サマリー取得(Vs患者ID);
+                if (ret == -1)
+                {
+                    System.Windows.Forms.Cursor.Current = Cursors.Default;
+                    return (false);
+                }
                 #endregion
 
                 #region カルテ出力構造体退避
@@ -1111,7 +1118,7 @@ namespace 電子カルテ
                     // The doctor comes from the user who last changed the last summary record.
                     // VlFlg 0 prints only the bracketed doctor name. VlFlg 1 prints the bracketed
                     // department plus the plain name.
-                    for (j = 0; j < Mi医師Cnt; j++)
+                    for (j = 0; MiサマリCnt > 0 && j < Mi医師Cnt; j++)
                     {
                         if (Mkサマリ[MiサマリCnt - 1].N06_データ変更者ID == Mk利用者[j].N01_コード)
                         {
@@ -1275,6 +1282,18 @@ namespace 電子カルテ
                     }
                     else if (lTekiyoFlg == 1)
                     {
+                        ret = 共通帳票_患者取得(Vs患者ID, 1);
+                        if (ret == -1)
+                        {
+                            System.Windows.Forms.Cursor.Current = Cursors.Default;
+                            return (false);
+                        }
+                        else if (ret == 1)
+                        {
+                            System.Windows.Forms.Cursor.Current = Cursors.Default;
+                            MessageBox.Show(CMsMsg_NoData, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            return (false);
+                        }
                         共変.帳票data_患者[i].患者郵便番号 = Mk患者住所[Mk患者住所Cnt - 1].N11_郵便番号1;
                     }
                     if (共変.帳票data_患者[i].患者郵便番号 == "")
@@ -1573,6 +1592,18 @@ namespace 電子カルテ
                     }
                     else if (lTekiyoFlg == 1)
                     {
+                        ret = 共通帳票_患者取得(Vs患者ID, 1);
+                        if (ret == -1)
+                        {
+                            System.Windows.Forms.Cursor.Current = Cursors.Default;
+                            return (false);
+                        }
+                        else if (ret == 1)
+                        {
+                            System.Windows.Forms.Cursor.Current = Cursors.Default;
+                            MessageBox.Show(CMsMsg_NoData, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            return (false);
+                        }
                         共変.帳票data_患者[i].患者郵便番号 = Mk患者住所[Mk患者住所Cnt - 1].N11_郵便番号1;
                     }
                     if (共変.帳票data_患者[i].患者郵便番号 == "")
@@ -1845,6 +1876,18 @@ namespace 電子カルテ
                     }
                     else if (lTekiyoFlg == 1)
                     {
+                        ret = 共通帳票_患者取得(Vs患者ID, 1);
+                        if (ret == -1)
+                        {
+                            System.Windows.Forms.Cursor.Current = Cursors.Default;
+                            return (false);
+                        }
+                        else if (ret == 1)
+                        {
+                            System.Windows.Forms.Cursor.Current = Cursors.Default;
+                            MessageBox.Show(CMsMsg_NoData, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            return (false);
+                        }
                         共変.帳票data_患者[i].患者郵便番号 = Mk患者住所[Mk患者住所Cnt - 1].N11_郵便番号1;
                     }
                     if (共変.帳票data_患者[i].患者郵便番号 == "")
@@ -2013,7 +2056,7 @@ namespace 電子カルテ
             // an exception. The callers show the no-data warning on 1.
             try
             {
-                int i;
+                int i, j;
 
                 Mi患者1Cnt = 0;
                 for (i = 0; i < 共変.患者情報1.Length; i++)
@@ -2037,11 +2080,12 @@ namespace 電子カルテ
                 {
                     #region "患者情報1"
                     Mk患者1 = new 共構_患者情報1[Mi患者1Cnt];
-                    for (i = 0; i < Mi患者1Cnt; i++)
+                    for (i = 0, j = 0; i < 共変.患者情報1.Length; i++)
                     {
                         if (Vs患者ID == 共変.患者情報1[i].N01_患者ID)
                         {
-                            Mk患者1[i] = 共変.患者情報1[i];
+                            Mk患者1[j] = 共変.患者情報1[i];
+                            j++;
                         }
                     }
                     #endregion
@@ -2054,11 +2098,12 @@ namespace 電子カルテ
                 {
                     #region "患者情報2"
                     Mk患者2 = new 共構_患者情報2[Mi患者2Cnt];
-                    for (i = 0; i < Mi患者2Cnt; i++)
+                    for (i = 0, j = 0; i < 共変.患者情報2.Length; i++)
                     {
                         if (Vs患者ID == 共変.患者情報2[i].N01_患者ID)
                         {
-                            Mk患者2[i] = 共変.患者情報2[i];
+                            Mk患者2[j] = 共変.患者情報2[i];
+                            j++;
                         }
                     }
                     #endregion
@@ -2084,11 +2129,12 @@ namespace 電子カルテ
                     {
                         #region "患者連絡先"
                         Mk患者住所 = new 共構_患者連絡先[Mk患者住所Cnt];
-                        for (i = 0; i < Mk患者住所Cnt; i++)
+                        for (i = 0, j = 0; i < 共変.患者連絡先.Length; i++)
                         {
                             if (Vs患者ID == 共変.患者連絡先[i].N01_患者ID)
                             {
-                                Mk患者住所[i] = 共変.患者連絡先[i];
+                                Mk患者住所[j] = 共変.患者連絡先[i];
+                                j++;
                             }
                         }
                         #endregion
@@ -2192,7 +2238,7 @@ namespace 電子カルテ
         /// <returns>int</returns>
         private static int 共通帳票_カルテ取得(string Vs患者ID, string VsカルテNO, string Vs修正NO)
         {
-            int i;
+            int i, j;
 
             try
             {
@@ -2208,25 +2254,26 @@ namespace 電子カルテ
                 {
                     #region "カルテ"
                     Mkカルテ = new 共構_カルテ[MiカルテCnt];
-                    for (i = 0; i < MiカルテCnt; i++)
+                    for (i = 0, j = 0; i < 共変.カルテ.Length; i++)
                     {
                         if (Vs患者ID == 共変.カルテ[i].N01_患者ID && VsカルテNO == 共変.カルテ[i].N02_カルテNO && Vs修正NO == 共変.カルテ[i].N03_修正NO)
                         {
-                            Mkカルテ[i] = 共変.カルテ[i];
+                            Mkカルテ[j] = 共変.カルテ[i];
                             // Empty height, weight and BMI are replaced with "0" so the later
                             // double.Parse calls in the chart output do not throw.
-                            if (Mkカルテ[i].N11_身長 == "")
+                            if (Mkカルテ[j].N11_身長 == "")
                             {
-                                Mkカルテ[i].N11_身長 = "0";
+                                Mkカルテ[j].N11_身長 = "0";
                             }
-                            if (Mkカルテ[i].N12_体重 == "")
+                            if (Mkカルテ[j].N12_体重 == "")
                             {
-                                Mkカルテ[i].N12_体重 = "0";
+                                Mkカルテ[j].N12_体重 = "0";
                             }
-                            if (Mkカルテ[i].N13_BMI == "")
+                            if (Mkカルテ[j].N13_BMI == "")
                             {
-                                Mkカルテ[i].N13_BMI = "0";
+                                Mkカルテ[j].N13_BMI = "0";
                             }
+                            j++;
                         }
                     }
                     #endregion
@@ -2254,7 +2301,7 @@ namespace 電子カルテ
         /// <returns>int</returns>
         private static int 共通帳票_バイタル取得(string Vs患者ID, string VsカルテNO, string Vs修正NO)
         {
-            int i;
+            int i, j;
 
             try
             {
@@ -2272,11 +2319,12 @@ namespace 電子カルテ
                 {
                     #region "バイタル"
                     Mkバイタル = new 共構_バイタル[MiバイタルCnt];
-                    for (i = 0; i < MiバイタルCnt; i++)
+                    for (i = 0, j = 0; i < 共変.バイタル.Length; i++)
                     {
                         if (Vs患者ID == 共変.バイタル[i].N01_患者ID && VsカルテNO == 共変.バイタル[i].N02_カルテNO)
                         {
-                            Mkバイタル[i] = 共変.バイタル[i];
+                            Mkバイタル[j] = 共変.バイタル[i];
+                            j++;
                         }
                     }
                     #endregion
@@ -2473,10 +2521,10 @@ namespace 電子カルテ
                                     Mkオーダ[j].wk日数回数 = 共変.オーダ[i].N15_回数;
                                 }
                             }
+                            // j advances once for the row itself; the comment and 用法 lines advanced it
+                            // already above.
+                            j++;
                         }
-                        // j advances once for the row itself; the comment and 用法 lines advanced it
-                        // already above.
-                        j++;
                     }
                     #endregion
                 }
@@ -2551,7 +2599,7 @@ namespace 電子カルテ
         /// <returns>int</returns>
         private static int 共通帳票_接頭接尾語取得(string Vs患者ID)
         {
-            int i;
+            int i, j;
 
             try
             {
@@ -2567,11 +2615,12 @@ namespace 電子カルテ
                 {
                     #region "病名接尾語"
                     Mk病接語 = new 共構_病名修飾語[Mi病接語Cnt];
-                    for (i = 0; i < Mi病接語Cnt; i++)
+                    for (i = 0, j = 0; i < 共変.病名修飾語.Length; i++)
                     {
                         if (Vs患者ID == 共変.病名修飾語[i].N02_患者ID)
                         {
-                            Mk病接語[i] = 共変.病名修飾語[i];
+                            Mk病接語[j] = 共変.病名修飾語[i];
+                            j++;
                         }
                     }
                     #endregion
@@ -2597,7 +2646,7 @@ namespace 電子カルテ
         /// <returns>int</returns>
         private static int 共通帳票_プロブレム取得(string Vs患者ID)
         {
-            int i;
+            int i, j;
 
             try
             {
@@ -2613,11 +2662,12 @@ namespace 電子カルテ
                 {
                     #region "プロブレム"
                     Mkプロブレム = new 共構_プロブレム[MiプロブレムCnt];
-                    for (i = 0; i < MiプロブレムCnt; i++)
+                    for (i = 0, j = 0; i < 共変.プロブレム.Length; i++)
                     {
                         if (Vs患者ID == 共変.プロブレム[i].N02_患者ID)
                         {
-                            Mkプロブレム[i].N03_プロブレム = 共変.プロブレム[i].N03_プロブレム;
+                            Mkプロブレム[j].N03_プロブレム = 共変.プロブレム[i].N03_プロブレム;
+                            j++;
 
                         }
                     }
@@ -2644,7 +2694,7 @@ namespace 電子カルテ
         /// <returns>int</returns>
         private static int 共通帳票_サマリー取得(string Vs患者ID)
         {
-            int i;
+            int i, j;
 
             try
             {
@@ -2660,11 +2710,12 @@ namespace 電子カルテ
                 {
                     #region "サマリー"
                     Mkサマリ = new 共構_サマリ[MiサマリCnt];
-                    for (i = 0; i < MiサマリCnt; i++)
+                    for (i = 0, j = 0; i < 共変.サマリ.Length; i++)
                     {
                         if (Vs患者ID == 共変.サマリ[i].N01_患者ID)
                         {
-                            Mkサマリ[i] = 共変.サマリ[i];
+                            Mkサマリ[j] = 共変.サマリ[i];
+                            j++;
                         }
                     }
                     #endregion
