@@ -225,7 +225,7 @@ namespace 電子カルテ
                 //無効年度分を年度から除く
                 for (int ii = dt指定日.Year; ii <= dt今日.Year; ii++)
                 {
-                    bool btmp = DateTime.IsLeapYear(ii);
+                    bool btmp = DateTime.IsLeapYear(ii) && new DateTime(ii, 2, 29) >= dt指定日 && new DateTime(ii, 2, 29) <= dt今日;
                     if (btmp == true)
                     {
                         n増分年 = n増分年 + 1;
