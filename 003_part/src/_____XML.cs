@@ -974,6 +974,7 @@ namespace 電子カルテ
 				// overwrite below then runs only for a known patient, and chart name, sex, birth
 				// date and blood type replace the master values.
 				bool 簡易情報取得 = true;
+				int 患者位置 = -1;
 				for (int a = 0; a < 共変.患者情報1.Length; a++)
 				{
 					if (Vs患者ID == 共変.患者情報1[a].N01_患者ID)
@@ -985,6 +986,7 @@ namespace 電子カルテ
 						_患者情報.生年月日 = 共通処理.和暦変換(共変.患者情報1[a].N05_生年月日);
 						_患者情報.年齢 = 共通処理.年齢算出(共変.患者情報1[a].N05_生年月日);
 						_患者情報.住所 = 共変.患者連絡先[a].N21_住所1;
+						患者位置 = a;
 						簡易情報取得 = false;
 					}
 				}
@@ -1014,7 +1016,7 @@ namespace 電子カルテ
 							{
 								_患者情報.血液型 += 共変.カルテ[a].N32_血液型_Rh;
 							}
-							_患者情報.住所 = 共変.患者連絡先[a].N21_住所1;
+							_患者情報.住所 = 共変.患者連絡先[患者位置].N21_住所1;
 							簡易情報取得 = true;
 							break;
 						}
@@ -1422,6 +1424,7 @@ namespace 電子カルテ
 				共変.環境.診療カルテNO = カルテNO１;
 				共変.環境.診療カルテ枝番 = カルテ枝番１;
 				共変.環境.診療年月日 = 診療年月日格納;
+				共変.バイタル = (共構_バイタル[])_配列.ToArray(typeof(共構_バイタル));
 				return _身体所見情報リスト;
 			}
 			catch (Exception ex)
@@ -1524,12 +1527,13 @@ namespace 電子カルテ
 					string グループ = "";
 					共構_オーダ _オーダ;
 					用法情報 用法情報 = new 用法情報();
-					// The first usage entry is seeded from the first sorted order. Its usage
-					// comment is never set, while later groups copy N18_用法コメント.
+					// The first usage entry is seeded from the first sorted order. Like later
+					// groups, it copies its usage comment from N18_用法コメント.
 					_オーダ = (共構_オーダ)抽出配列[0];
 					グループ = _オーダ.N24_グループ番号;
 					用法情報.用法 = _オーダ.N17_用法;
 					用法情報.日数 = _オーダ.N15_回数;
+					用法情報.コメント = _オーダ.N18_用法コメント;
 					for (int a = 0; a < 抽出配列.Count; a ++)
 					{
 						// A failure on one order row skips only that drug; the remaining rows are
