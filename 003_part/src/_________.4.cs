@@ -27,7 +27,7 @@ namespace 電子カルテ
         public const string メールアドレス括り = "mmlPsi:emailAddresses";
         public const string メールアドレス   = "mmlCm:email";
 
-        public const string 連絡先括り       = "mmlPsi:Phones";
+        public const string 連絡先括り       = "mmlPsi:phones";
         public const string 電話番号        = "mmlPh:Phone";
     }
 }
