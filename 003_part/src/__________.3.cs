@@ -19,7 +19,7 @@ namespace 電子カルテ
         public const string 関連親文書ID    = "parentId";
         public const string カルテ電子保存確定日 = "confirmDate";
         public const string 外部参照情報括り  = "extRefs";
-        public const string 外部参照        = "mmlCm:extRefs";
+        public const string 外部参照        = "mmlCm:extRef";
         public const string 記載内容       = "content";
     }
 }
