@@ -70,7 +70,7 @@ namespace 電子カルテ
         
         public const string 作成者情報      = "mmlCi:CreatorInfo";
         public const string 外部参照情報括り  = "mml:extRefs";
-        public const string 外部参照        = "mmlCm:extRefs";
+        public const string 外部参照        = "mmlCm:extRef";
         public const string 記載内容       = "content";
     }
 }
