@@ -239,19 +239,12 @@ namespace 電子カルテ.print
                         int i =
                             wordApp.Dialogs[Microsoft.Office.Interop.Word.WdWordDialog.wdDialogFilePrint]
                             .Show(ref m);
-                        // The dialog returns -1 when the user presses OK. Any other result closes
-                        // Word without printing.
+                        // The dialog prints the document with the user's choices and returns -1 when the
+                        // user presses OK. Any other result closes Word without printing.
                         if (i == -1)
                         {
                             status = 182;
                             /*** 印刷したら改変フラグをTrueに変更 ***/
-                            wordDoc.PrintOut(
-                                ref f, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m);
                             wordDoc.PrintPreview();
                         }
                         status = 199;
@@ -422,13 +415,6 @@ namespace 電子カルテ.print
                         {
                             status = 282;
                             /*** 印刷したら改変フラグをTrueに変更 ***/
-                            wordDoc.PrintOut(
-                                ref f, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m);
                             wordDoc.PrintPreview();
                         }
                         status = 299;
@@ -609,13 +595,6 @@ namespace 電子カルテ.print
                         if (i == -1)
                         {
                             status = 382;
-                            wordDoc.PrintOut(
-                                ref f, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m);
                             wordDoc.PrintPreview();
                         }
                         status = 399;
@@ -779,13 +758,6 @@ namespace 電子カルテ.print
                         if (i == -1)
                         {
                             status = 482;
-                            wordDoc.PrintOut(
-                                ref f, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m);
                             wordDoc.PrintPreview();
                         }
                         status = 499;
@@ -944,13 +916,6 @@ namespace 電子カルテ.print
                         if (i == -1)
                         {
                             status = 582;
-                            wordDoc.PrintOut(
-                                ref f, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m);
                         }
                         status = 599;
                         try
@@ -1100,13 +1065,6 @@ namespace 電子カルテ.print
                         if (i == -1)
                         {
                             status = 682;
-                            wordDoc.PrintOut(
-                                ref f, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m);
                         }
                         status = 699;
                         try
@@ -1256,13 +1214,6 @@ namespace 電子カルテ.print
                         if (i == -1)
                         {
                             status = 782;
-                            wordDoc.PrintOut(
-                                ref f, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m);
                         }
                         status = 799;
                         try
@@ -1299,7 +1250,6 @@ namespace 電子カルテ.print
             // sflg shifts tableBookmark's unit columns one place right for the leading 受診日 column.
             // tableBookmark resets it to false, so it must be set again before every call that
             // needs it.
-            sflg = true;
 
             object m = global::System.Reflection.Missing.Value;
             object f = false;
@@ -1410,6 +1360,7 @@ namespace 電子カルテ.print
                         output.Add(rol);
                     }
                     string[] col = { "受診日", "測定時刻", "身長", "体重", "BMI", "体温", "脈拍", "左SP", "左DP", "右SP", "右DP" };
+                    sflg = true;
                     tableBookmark(wordDoc, 診療録印刷項目.バイタル.ToString("G"), col, output, true, true);
                     // Filled as plain text through the clipboard RTF path, in addition to the
                     // common 住所 bookmark.
@@ -1439,13 +1390,6 @@ namespace 電子カルテ.print
                         if (i == -1)
                         {
                             status = 882;
-                            wordDoc.PrintOut(
-                                ref f, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m);
                             wordDoc.PrintPreview();
                         }
                         status = 899;
@@ -1819,13 +1763,6 @@ namespace 電子カルテ.print
                         {
                             status = 182;
                             /*** 印刷したら改変フラグをTrueに変更 ***/
-                            wordDoc.PrintOut(
-                                ref f, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m,
-                                ref m, ref m, ref m);
                             wordDoc.PrintPreview();
                         }
                         status = 199;
@@ -1997,9 +1934,8 @@ namespace 電子カルテ.print
                     if (印刷情報.オーダー[rpt].処方[io].区分 == "内服" || 印刷情報.オーダー[rpt].処方[io].区分 == "注射" || 印刷情報.オーダー[rpt].処方[io].区分 == "外用")
                     {
                         // Only the first character of 麻毒 is looked at, and anything other than "0"
-                        // means a narcotic. An empty 麻毒 makes Substring throw, so the ""
-                        // comparison never matches.
-                        string strMayaku = 印刷情報.オーダー[rpt].処方[io].麻毒.Substring(0, 1);
+                        // means a narcotic. An empty 麻毒 is not treated as a narcotic.
+                        string strMayaku = 印刷情報.オーダー[rpt].処方[io].麻毒.Length > 0 ? 印刷情報.オーダー[rpt].処方[io].麻毒.Substring(0, 1) : "";
 
                         if (strMayaku != "0" && strMayaku != "")
                         {

@@ -5,7 +5,7 @@
 // in it); <<名前>> marks a shape named 名前, e.g. <<Oval 3>>, shown as written until it is deleted. All else is text.
 // What is put in a bookmark: text, a paste (the clipboard's RTF reduced to its text), or a table (one row a line).
 // Selection moves go by characters and by lines (a screen = 25 lines); a page break is a form feed.
-// When a document is shown (Visible = true) or printed (PrintOut) it is written, with every filled bookmark,
+// When a document is shown (Visible = true) or printed (OK in the print dialog) it is written, with every filled bookmark,
 // table and deleted shape applied, to <template name>_<yyyyMMddHHmmssfff>.txt (UTF-8) in the current folder,
 // the name fixed when the document is made. The print dialog answers OK. Once a document is shown (it has gone
 // to its file: no window stays open) or Word is quit, Word reports itself closed (Application is null).
@@ -53,7 +53,7 @@ namespace Microsoft.Office.Interop.Word
 		public Selection Selection => active.Selection;
 		public bool PrintPreview { set { } }
 		public bool Visible { set { if (!value) return; active?.Write(); closed = true; } }
-		public Dialogs Dialogs { get; } = new Dialogs();
+		public Dialogs Dialogs => new Dialogs(this);
 		Application _Application.Application => closed ? null : this;
 		public void Quit(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument) { closed = true; }
 	}
@@ -114,9 +114,6 @@ namespace Microsoft.Office.Interop.Word
 		public bool Saved { set { } }
 		public void Protect(WdProtectionType Type, ref object NoReset, ref object Password, ref object UseIRM, ref object EnforceStyleLock) { }
 		public void PrintPreview() { }
-		public void PrintOut(ref object Background, ref object p2, ref object p3, ref object p4, ref object p5, ref object p6,
-			ref object p7, ref object p8, ref object p9, ref object p10, ref object p11, ref object p12,
-			ref object p13, ref object p14, ref object p15, ref object p16, ref object p17, ref object p18) { Write(); }
 
 		internal void Write() { File.WriteAllText(output, Render(0, text.Length)); }
 
@@ -312,13 +309,17 @@ namespace Microsoft.Office.Interop.Word
 
 	public class Dialogs
 	{
-		public Dialog this[WdWordDialog Index] => new Dialog();
+		readonly Application app;
+		internal Dialogs(Application app) { this.app = app; }
+		public Dialog this[WdWordDialog Index] => new Dialog(app);
 	}
 
-	/// <summary>The print dialog: answers OK (-1) at once.</summary>
+	/// <summary>The print dialog: answers OK (-1) at once and prints the active document.</summary>
 	public class Dialog
 	{
-		public int Show(ref object TimeOut) { return -1; }
+		readonly Application app;
+		internal Dialog(Application app) { this.app = app; }
+		public int Show(ref object TimeOut) { app.active?.Write(); return -1; }
 	}
 
 	public class Selection
