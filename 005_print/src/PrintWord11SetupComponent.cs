@@ -501,7 +501,7 @@ namespace 電子カルテ.print
 
             // 削除
             if (setting != null){
-                if (setting.Default) {
+                if (this.lstvTemplateList.Items[selIdx].Checked) {
                     MessageBox.Show("既定のテンプレートは削除できません。", crTitle);
                     return ;
                 }
