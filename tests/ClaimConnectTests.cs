@@ -53,8 +53,11 @@ public class ClaimConnectTests
 		}
 	}
 
-	[Fact]
-	public void BytesSentToTheReceivePortReachTheCallbackWithEotAsCr()
+	// 15: the message comes in two writes with a pause between them
+	[Theory]
+	[InlineData(0)]
+	[InlineData(15)]
+	public void BytesSentToTheReceivePortReachTheCallbackWithEotAsCr(int firstPart)
 	{
 		using (new TempStartFolder())
 		{
@@ -70,7 +73,11 @@ public class ClaimConnectTests
 				try
 				{
 					using (var client = new TcpClient("127.0.0.1", recePort))
-						client.GetStream().Write(message, 0, message.Length);
+					{
+						client.GetStream().Write(message, 0, firstPart);
+						Thread.Sleep(500);
+						client.GetStream().Write(message, firstPart, message.Length - firstPart);
+					}
 					break;
 				}
 				catch (SocketException) when (i < 50) { Thread.Sleep(100); }

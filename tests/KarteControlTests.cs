@@ -44,6 +44,10 @@ public class KarteControlTests
 
 			Assert.NotEqual(Ink(new RichInkTextBox()), Ink(box));
 			Assert.Equal(Ink(box), Ink(loaded));
+			// loaded while the pen is on, the box still takes strokes
+			box.LoadInkData(file);
+			Stroke(box, 30, 30, 60, 50);
+			Assert.NotEqual(Ink(loaded), Ink(box));
 			// a missing file leaves no strokes
 			loaded.LoadInkData(Path.Combine(dir.Path, "none.dat"));
 			Assert.Equal(Ink(new RichInkTextBox()), Ink(loaded));

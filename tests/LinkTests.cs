@@ -138,13 +138,20 @@ public class LinkTests
 		{
 			var menu = Session(p, "menuItem患者診療");
 			Order(p, menu);
+			Order(p, menu, "14");
 			End(menu, "診療済");
 			var selection = p.Screen<UserControl保険選択>("userControl保険選択1");
 			Assert.True(selection.Visible);
 			Assert.Equal("Loxonin 60mg", Get<Sheet>(selection, "sheetオーダ一覧")[9, 0].Value);
-			p.Answers.Enqueue("No");
+			// the insurance goes to the clicked order's group only
+			ClickRow(Get<Sheet>(selection, "sheetオーダ一覧"), 0);
+			string group = Convert.ToString(Get<Sheet>(selection, "sheetオーダ一覧")[24, 0].Value);
+			p.Answers.Enqueue("Yes");
 			ClickOnScreen(Get<Button>(selection, "button終了"));
 			Assert.False(selection.Visible);
+			Assert.Equal(2, FirstChartOrders().Select(o => o.N24_グループ番号).Distinct().Count());
+			共通処理F.CsvRead(251);
+			Assert.Equal(group, 共変.オーダ保険.Single().N01_グループ番号);
 
 			p.Pick("1001");
 			menu = Session(p, "menuItem病名");

@@ -186,6 +186,10 @@ public class MasterTests
 			Click(Screen(p), "buttonコピー");
 			int row = s.MaxRows - 1;
 			Assert.Equal(("疼痛時「　　」", "ﾄｳﾂｳｼﾞ", "3"), (Value(s, 表示名, row), Value(s, カナ, row), Value(s, コード, row)));
+			// while the copy still repeats its source, another copy is refused and the copy stays as it is
+			s.ActivePosition = new Position(表示名, 0);
+			Click(Screen(p), "buttonコピー");
+			Assert.Equal((5, "3"), (s.MaxRows, Value(s, コード, row)));
 			Cell(s, 表示名, row, "発熱時「　　」");
 			Cell(s, コメント, row, "38度以上");
 			ClickCell(s, 頓服, row);

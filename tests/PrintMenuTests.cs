@@ -11,6 +11,9 @@ public class PrintMenuTests
 {
 	/// <summary>A patient whose last visit (診療済) has a chart with two drugs in one group, put in place by the
 	/// program's own writers; the Word print plug-in lies in the start folder, where the program looks for it.</summary>
+	/// <summary>Born on today's date in 2000, a leap year: on the birthday the age is whole years.</summary>
+	static readonly string Birth = "2000" + DateTime.Now.ToString("MMdd");
+
 	static ProgramHarness PatientWithChart()
 	{
 		var p = new ProgramHarness();
@@ -18,7 +21,7 @@ public class PrintMenuTests
 		共通処理.環境取得();
 		string day = 共変.環境.マシン起動年月日;
 		共変.環境.患者ID = "1001";
-		共変.患者情報1 = new[] { new 共構_患者情報1 { N01_患者ID = "1001", N02_名称 = "山田太郎", N03_カナ = "ﾔﾏﾀﾞﾀﾛｳ", N04_性別 = "男", N05_生年月日 = "19800102", N11_削除フラグ = "0" } };
+		共変.患者情報1 = new[] { new 共構_患者情報1 { N01_患者ID = "1001", N02_名称 = "山田太郎", N03_カナ = "ﾔﾏﾀﾞﾀﾛｳ", N04_性別 = "男", N05_生年月日 = Birth, N11_削除フラグ = "0" } };
 		共変.患者連絡先 = new[] { new 共構_患者連絡先 { N01_患者ID = "1001", N21_住所1 = "東京都千代田区" } };
 		共通処理F.CsvWrite(201);
 		共通処理F.CsvWrite(204);
@@ -26,7 +29,7 @@ public class PrintMenuTests
 		共変.環境.診療カルテ枝番 = "0";
 		共変.環境.診療年月日 = day;
 		共変.カルテ = new[] { new 共構_カルテ { N01_患者ID = "1001", N02_カルテNO = "1", N03_修正NO = "0", N04_受診日 = day, N05_診療科 = "内科",
-			N06_医師ID = "d1", N27_医師名 = "医師一郎", N28_患者名 = "山田太郎", N29_性別 = "男", N30_生年月日 = "19800102", N41_診療状態 = "診療済" } };
+			N06_医師ID = "d1", N27_医師名 = "医師一郎", N28_患者名 = "山田太郎", N29_性別 = "男", N30_生年月日 = Birth, N41_診療状態 = "診療済" } };
 		共変.カルテ履歴 = 共変.カルテ;
 		共通処理F.CsvWrite(244);
 		共通処理F.CsvWrite(208);
@@ -64,8 +67,7 @@ public class PrintMenuTests
 			string doc = PrintPrescription(p, "処方箋雛形", "一包化\r\n粉砕可");
 			foreach (string s in new[] { "山田太郎", "ムコスタ錠１００ｍｇ", "ガスター錠１０ｍｇ", "分３　毎食後", "7日分", "一包化", "粉砕可" })
 				Assert.Contains(s, doc);
-			// the age as 年齢算出 gives it, in years and months
-			Assert.Matches(@"（\d+才\d\d月）", doc);
+			Assert.Contains("（" + (DateTime.Now.Year - 2000) + "才00月）", doc);
 			Assert.DoesNotContain("処方箋印刷に失敗しました。", p.Messages);
 		}
 	}

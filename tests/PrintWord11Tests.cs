@@ -58,9 +58,11 @@ public class PrintWord11Tests
 		return g;
 	}
 
+	/// <summary>The tape comes without a narcotic flag (麻毒 empty).</summary>
 	static 処方情報 Drug(string 名称, string 量, string 単位)
 	{
-		return new 処方情報 { 区分 = 名称.Contains("テープ") ? "外用" : "内服", 名称 = 名称, 一日使用量 = 量, 単位 = 単位, 麻毒 = "0" };
+		bool tape = 名称.Contains("テープ");
+		return new 処方情報 { 区分 = tape ? "外用" : "内服", 名称 = 名称, 一日使用量 = 量, 単位 = 単位, 麻毒 = tape ? "" : "0" };
 	}
 
 	static string[] Outputs(TempStartFolder dir) => Directory.GetFiles(dir.Path, "処方箋雛形_*.txt");

@@ -81,19 +81,20 @@ public class SessionTests
 	}
 
 	/// <summary>A temperature on a new row of the vitals table: 追加 on its tool bar, then a double click on the
-	/// temperature cell it moves to, and the value typed in the value dialog.</summary>
+	/// temperature cell it moves to, and the value typed in the value dialog (no temperature: the row is left empty).</summary>
 	internal static void Vital(ProgramHarness p, Formバイタル form, string temperature)
 	{
 		var vitals = Get<UserControlバイタル>(form, "userControlバイタル1");
 		var bar = Get<ToolBar>(Get<UserControl>(vitals, "karteToolMonsin1"), "toolBar1");
 		typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.Instance | BindingFlags.NonPublic)
 			.Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(bar.Buttons.Cast<ToolBarButton>().First(b => b.ImageIndex == 3)) });
+		if (temperature == null) return;
 		p.Answers.Enqueue(ValueDialog(temperature));
 		Raise(Get<Sheet>(vitals, "VitalSheet"), "OnDoubleClick", EventArgs.Empty);
 	}
 
 	/// <summary>An order: the drug searched by its kana, then its usage, number and days in the value dialogs.</summary>
-	internal static void Order(ProgramHarness p, Form診療メニュー menu)
+	internal static void Order(ProgramHarness p, Form診療メニュー menu, string days = "7")
 	{
 		var order = Get<UserControlオーダ>(Get<Formオーダー>(menu, "frmオーダー"), "userControlオーダ1");
 		Get<TextBox>(order, "textBox検索条件").Text = "ﾛｷ";
@@ -102,7 +103,7 @@ public class SessionTests
 		found.Items[0].Selected = true;
 		p.Answers.Enqueue(UsageDialog("After meals"));
 		p.Answers.Enqueue(ValueDialog("3"));
-		p.Answers.Enqueue(ValueDialog("7"));
+		p.Answers.Enqueue(ValueDialog(days));
 		Raise(found, "OnClick", EventArgs.Empty);
 		Click(order, "buttonGO");
 	}
@@ -131,6 +132,7 @@ public class SessionTests
 			KarteControlTests.Stroke(text, 10, 10, 50, 30, 90, 20);
 			byte[] ink = text.myInkOverlay.Ink.Save();
 			Vital(p, Get<Formバイタル>(menu, "frmバイタル"), "37.5");
+			Vital(p, Get<Formバイタル>(menu, "frmバイタル"), null);
 			Order(p, menu);
 
 			End(menu, "診療済");
