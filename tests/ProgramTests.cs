@@ -150,7 +150,7 @@ public class ProgramTests
 			Assert.False(p.Screen<MenuItem>("menuItem患者登録").Enabled);
 			Assert.False(p.Screen<MenuItem>("menuItem患者診療").Enabled);
 			Assert.True(p.Screen<MenuItem>("menuItem患者閲覧").Enabled);
-			Assert.False(p.Screen<MenuItem>("c").Enabled);
+			Assert.False(p.Screen<MenuItem>("menuItemバックアップ復元").Enabled);
 			p.Menu("menuItem戻る");
 			p.Login("admin", "apass");
 			Assert.True(p.Screen<MenuItem>("menuItem利用者").Enabled);

@@ -37,8 +37,8 @@ namespace 電子カルテ
         private System.Windows.Forms.MenuItem menuItemメンテ;
         private UserControl患者一覧 userControl患者一覧1;
         private UserControlメンテマスタ userControlメンテマスタ1;
-        private System.Windows.Forms.MenuItem b;
-        private System.Windows.Forms.MenuItem c;
+        private System.Windows.Forms.MenuItem menuItem終了戻る;
+        private System.Windows.Forms.MenuItem menuItemバックアップ復元;
         private System.Windows.Forms.MenuItem menuItem印刷;
         private UserControlメンテ userControlメンテ1;
         private System.Windows.Forms.MenuItem menuItem利用者;
@@ -157,7 +157,7 @@ namespace 電子カルテ
         {
             this.components = new System.ComponentModel.Container();
             this.mainMenu1 = new System.Windows.Forms.MainMenu();
-            this.b = new System.Windows.Forms.MenuItem();
+            this.menuItem終了戻る = new System.Windows.Forms.MenuItem();
             this.menuItem終了 = new System.Windows.Forms.MenuItem();
             this.menuItem戻る = new System.Windows.Forms.MenuItem();
             this.menuItem患者 = new System.Windows.Forms.MenuItem();
@@ -180,7 +180,7 @@ namespace 電子カルテ
             this.menuItem2 = new System.Windows.Forms.MenuItem();
             this.menuItem文言問診症状 = new System.Windows.Forms.MenuItem();
             this.menuItem文言問診病名 = new System.Windows.Forms.MenuItem();
-            this.c = new System.Windows.Forms.MenuItem();
+            this.menuItemバックアップ復元 = new System.Windows.Forms.MenuItem();
             this.menuItemバックアップ = new System.Windows.Forms.MenuItem();
             this.menuItem復元 = new System.Windows.Forms.MenuItem();
             this.menuItem印刷 = new System.Windows.Forms.MenuItem();
@@ -234,21 +234,21 @@ namespace 電子カルテ
             // mainMenu1
             // 
             this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.b,
+            this.menuItem終了戻る,
             this.menuItem患者,
             this.menuItemメンテ,
-            this.c,
+            this.menuItemバックアップ復元,
             this.menuItem印刷,
             this.menuItem環境設定,
             this.menuItemライセンス});
             // 
-            // b
+            // menuItem終了戻る
             // 
-            this.b.Index = 0;
-            this.b.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.menuItem終了戻る.Index = 0;
+            this.menuItem終了戻る.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.menuItem終了,
             this.menuItem戻る});
-            this.b.Text = "終了・戻る";
+            this.menuItem終了戻る.Text = "終了・戻る";
             // 
             // menuItem終了
             // 
@@ -400,13 +400,13 @@ namespace 電子カルテ
             this.menuItem文言問診病名.Visible = false;
             this.menuItem文言問診病名.Click += new System.EventHandler(this.menuItem文言問診病名_Click);
             // 
-            // c
+            // menuItemバックアップ復元
             // 
-            this.c.Index = 3;
-            this.c.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.menuItemバックアップ復元.Index = 3;
+            this.menuItemバックアップ復元.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.menuItemバックアップ,
             this.menuItem復元});
-            this.c.Text = "バックアップ・復元";
+            this.menuItemバックアップ復元.Text = "バックアップ・復元";
             // 
             // menuItemバックアップ
             // 
@@ -889,10 +889,10 @@ namespace 電子カルテ
 
                 // Every menu is re-enabled first so that each call starts from the same state. The
                 // permission and per-screen rules below only switch items off.
-                this.b.Enabled = true;
+                this.menuItem終了戻る.Enabled = true;
                 this.menuItem患者.Enabled = true;
                 this.menuItemメンテ.Enabled = true;
-                this.c.Enabled = true;
+                this.menuItemバックアップ復元.Enabled = true;
                 this.menuItem印刷.Enabled = true;
                 this.menuItem印刷設定.Enabled = true;
                 this.menuItem環境設定.Enabled = true;
@@ -1012,7 +1012,7 @@ namespace 電子カルテ
                 }
                 else
                 {
-                    this.c.Enabled = false;
+                    this.menuItemバックアップ復元.Enabled = false;
                 }
                 //■他端末使用者の除去
                 共通処理F.CsvRead(6);
@@ -1056,7 +1056,7 @@ namespace 電子カルテ
                     this.menuItem戻る.Enabled = false;
                     this.menuItem患者.Enabled = false;
                     this.menuItemメンテ.Enabled = false;
-                    this.c.Enabled = false;
+                    this.menuItemバックアップ復元.Enabled = false;
                     this.menuItem印刷.Enabled = false;
                     this.menuItem環境設定.Enabled = false;
                     this.menuItemライセンス.Enabled = false;
@@ -1089,10 +1089,10 @@ namespace 電子カルテ
                 // leave through the panel's own completion event.
                 if (this.Msタイトル1 == "患者情報画面")
                 {
-                    this.b.Enabled = false;
+                    this.menuItem終了戻る.Enabled = false;
                     this.menuItem患者.Enabled = false;
                     this.menuItemメンテ.Enabled = false;
-                    this.c.Enabled = false;
+                    this.menuItemバックアップ復元.Enabled = false;
                     this.menuItem印刷.Enabled = false;
                     this.menuItem環境設定.Enabled = false;
                     this.menuItemライセンス.Enabled = false;
@@ -1102,10 +1102,10 @@ namespace 電子カルテ
 
                 if (this.Msタイトル1 == "バックアップ画面" || this.Msタイトル1 == "復元画面")
                 {
-                    this.b.Enabled = false;
+                    this.menuItem終了戻る.Enabled = false;
                     this.menuItem患者.Enabled = false;
                     this.menuItemメンテ.Enabled = false;
-                    this.c.Enabled = false;
+                    this.menuItemバックアップ復元.Enabled = false;
                     this.menuItem印刷.Enabled = false;
                     this.menuItem環境設定.Enabled = false;
                     this.menuItemライセンス.Enabled = false;
@@ -1116,10 +1116,10 @@ namespace 電子カルテ
                 if (this.Msタイトル1 == "環境設定画面")
                 {
 
-                    this.b.Enabled = false;
+                    this.menuItem終了戻る.Enabled = false;
                     this.menuItem患者.Enabled = false;
                     this.menuItemメンテ.Enabled = false;
-                    this.c.Enabled = false;
+                    this.menuItemバックアップ復元.Enabled = false;
                     this.menuItem印刷.Enabled = false;
                     this.menuItem環境設定.Enabled = false;
                     this.menuItemライセンス.Enabled = false;
@@ -1129,10 +1129,10 @@ namespace 電子カルテ
 
                 if (this.Msタイトル1 == "保険選択画面")
                 {
-                    this.b.Enabled = false;
+                    this.menuItem終了戻る.Enabled = false;
                     this.menuItem患者.Enabled = false;
                     this.menuItemメンテ.Enabled = false;
-                    this.c.Enabled = false;
+                    this.menuItemバックアップ復元.Enabled = false;
                     this.menuItem印刷.Enabled = false;
                     this.menuItem環境設定.Enabled = false;
                     this.menuItemライセンス.Enabled = false;
@@ -1152,10 +1152,10 @@ namespace 電子カルテ
 
                 if (this.Msタイトル1 == "医療機関画面" || this.Msタイトル1 == "利用者画面")
                 {
-                    this.b.Enabled = false;
+                    this.menuItem終了戻る.Enabled = false;
                     this.menuItem患者.Enabled = false;
                     this.menuItemメンテ.Enabled = false;
-                    this.c.Enabled = false;
+                    this.menuItemバックアップ復元.Enabled = false;
                     this.menuItem印刷.Enabled = false;
                     this.menuItem環境設定.Enabled = false;
                     this.menuItemライセンス.Enabled = false;
@@ -1165,10 +1165,10 @@ namespace 電子カルテ
 
                 if (this.Msタイトル1 == "医薬品画面" || this.Msタイトル1 == "診療行為画面" || this.Msタイトル1 == "特定機材画面" || this.Msタイトル1 == "傷病名画面" || this.Msタイトル1 == "修飾語画面" || this.Msタイトル1 == "自費画面" || this.Msタイトル1 == "用法画面")
                 {
-                    this.b.Enabled = false;
+                    this.menuItem終了戻る.Enabled = false;
                     this.menuItem患者.Enabled = false;
                     this.menuItemメンテ.Enabled = false;
-                    this.c.Enabled = false;
+                    this.menuItemバックアップ復元.Enabled = false;
                     this.menuItem印刷.Enabled = false;
                     this.menuItem環境設定.Enabled = false;
                     this.menuItemライセンス.Enabled = false;
@@ -1178,10 +1178,10 @@ namespace 電子カルテ
 
                 if (this.Msタイトル1 == "セットＯＲＤＥＲ画面")
                 {
-                    this.b.Enabled = false;
+                    this.menuItem終了戻る.Enabled = false;
                     this.menuItem患者.Enabled = false;
                     this.menuItemメンテ.Enabled = false;
-                    this.c.Enabled = false;
+                    this.menuItemバックアップ復元.Enabled = false;
                     this.menuItem印刷.Enabled = false;
                     this.menuItem環境設定.Enabled = false;
                     this.menuItemライセンス.Enabled = false;
@@ -1192,10 +1192,10 @@ namespace 電子カルテ
 
                 if (this.Msタイトル1 == "文言問診画面" || this.Msタイトル1 == "文言問診病名画面")
                 {
-                    this.b.Enabled = false;
+                    this.menuItem終了戻る.Enabled = false;
                     this.menuItem患者.Enabled = false;
                     this.menuItemメンテ.Enabled = false;
-                    this.c.Enabled = false;
+                    this.menuItemバックアップ復元.Enabled = false;
                     this.menuItem印刷.Enabled = false;
                     this.menuItem環境設定.Enabled = false;
                     this.menuItemライセンス.Enabled = false;
@@ -1206,10 +1206,10 @@ namespace 電子カルテ
                 }
                 if (this.Msタイトル1 == "追記カルテ選択画面")
                 {
-                    this.b.Enabled = false;
+                    this.menuItem終了戻る.Enabled = false;
                     this.menuItem患者.Enabled = false;
                     this.menuItemメンテ.Enabled = false;
-                    this.c.Enabled = false;
+                    this.menuItemバックアップ復元.Enabled = false;
                     this.menuItem印刷.Enabled = false;
                     this.menuItem環境設定.Enabled = false;
                     this.menuItemライセンス.Enabled = false;
@@ -1220,10 +1220,10 @@ namespace 電子カルテ
                 }
                 if (this.Msタイトル1 == "承認画面")
                 {
-                    this.b.Enabled = false;
+                    this.menuItem終了戻る.Enabled = false;
                     this.menuItem患者.Enabled = false;
                     this.menuItemメンテ.Enabled = false;
-                    this.c.Enabled = false;
+                    this.menuItemバックアップ復元.Enabled = false;
                     this.menuItem印刷.Enabled = false;
                     this.menuItem環境設定.Enabled = false;
                     this.menuItemライセンス.Enabled = false;

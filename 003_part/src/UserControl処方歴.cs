@@ -44,11 +44,11 @@ namespace 電子カルテ
         private String Msタイトル;
 
         public delegate void ButtonHandler();
-        private ButtonHandler af;
+        private ButtonHandler OnDO_ClickHandler;
         public event ButtonHandler OnDO_Click
         {
-            add { af += value; }
-            remove { af -= value; }
+            add { OnDO_ClickHandler += value; }
+            remove { OnDO_ClickHandler -= value; }
         }
 
         public EventHandler event画面遷移;
@@ -781,7 +781,7 @@ namespace 電子カルテ
                 }
 
                 //電カル画面に呼出すイベント
-                af();
+                OnDO_ClickHandler();
             }
             catch
             {
