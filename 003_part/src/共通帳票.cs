@@ -1167,7 +1167,7 @@ namespace 電子カルテ
                 System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
                 #region データ取得
                 /* 患者情報取得 */
-                ret = 共通帳票_患者取得(Vs患者ID, 0);
+                ret = 共通帳票_患者取得(Vs患者ID, 1);
                 if (ret == -1)
                 {
                     System.Windows.Forms.Cursor.Current = Cursors.Default;
@@ -1282,18 +1282,6 @@ namespace 電子カルテ
                     }
                     else if (lTekiyoFlg == 1)
                     {
-                        ret = 共通帳票_患者取得(Vs患者ID, 1);
-                        if (ret == -1)
-                        {
-                            System.Windows.Forms.Cursor.Current = Cursors.Default;
-                            return (false);
-                        }
-                        else if (ret == 1)
-                        {
-                            System.Windows.Forms.Cursor.Current = Cursors.Default;
-                            MessageBox.Show(CMsMsg_NoData, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                            return (false);
-                        }
                         共変.帳票data_患者[i].患者郵便番号 = Mk患者住所[Mk患者住所Cnt - 1].N11_郵便番号1;
                     }
                     if (共変.帳票data_患者[i].患者郵便番号 == "")
@@ -1491,7 +1479,7 @@ namespace 電子カルテ
                 System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
                 #region データ取得
                 /* 患者情報取得 */
-                ret = 共通帳票_患者取得(Vs患者ID, 0);
+                ret = 共通帳票_患者取得(Vs患者ID, 1);
                 if (ret == -1)
                 {
                     System.Windows.Forms.Cursor.Current = Cursors.Default;
@@ -1592,18 +1580,6 @@ namespace 電子カルテ
                     }
                     else if (lTekiyoFlg == 1)
                     {
-                        ret = 共通帳票_患者取得(Vs患者ID, 1);
-                        if (ret == -1)
-                        {
-                            System.Windows.Forms.Cursor.Current = Cursors.Default;
-                            return (false);
-                        }
-                        else if (ret == 1)
-                        {
-                            System.Windows.Forms.Cursor.Current = Cursors.Default;
-                            MessageBox.Show(CMsMsg_NoData, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                            return (false);
-                        }
                         共変.帳票data_患者[i].患者郵便番号 = Mk患者住所[Mk患者住所Cnt - 1].N11_郵便番号1;
                     }
                     if (共変.帳票data_患者[i].患者郵便番号 == "")
@@ -1776,7 +1752,7 @@ namespace 電子カルテ
                 System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
                 #region データ取得
                 /* 患者情報取得 */
-                ret = 共通帳票_患者取得(Vs患者ID, 0);
+                ret = 共通帳票_患者取得(Vs患者ID, 1);
                 if (ret == -1)
                 {
                     System.Windows.Forms.Cursor.Current = Cursors.Default;
@@ -1876,18 +1852,6 @@ namespace 電子カルテ
                     }
                     else if (lTekiyoFlg == 1)
                     {
-                        ret = 共通帳票_患者取得(Vs患者ID, 1);
-                        if (ret == -1)
-                        {
-                            System.Windows.Forms.Cursor.Current = Cursors.Default;
-                            return (false);
-                        }
-                        else if (ret == 1)
-                        {
-                            System.Windows.Forms.Cursor.Current = Cursors.Default;
-                            MessageBox.Show(CMsMsg_NoData, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                            return (false);
-                        }
                         共変.帳票data_患者[i].患者郵便番号 = Mk患者住所[Mk患者住所Cnt - 1].N11_郵便番号1;
                     }
                     if (共変.帳票data_患者[i].患者郵便番号 == "")
