@@ -1247,10 +1247,6 @@ namespace 電子カルテ.print
             int status = 800;
             this.exceptionMsg = null;
             this.templateFile = null;
-            // sflg shifts tableBookmark's unit columns one place right for the leading 受診日 column.
-            // tableBookmark resets it to false, so it must be set again before every call that
-            // needs it.
-
             object m = global::System.Reflection.Missing.Value;
             object f = false;
 
@@ -1360,6 +1356,8 @@ namespace 電子カルテ.print
                         output.Add(rol);
                     }
                     string[] col = { "受診日", "測定時刻", "身長", "体重", "BMI", "体温", "脈拍", "左SP", "左DP", "右SP", "右DP" };
+                    // sflg shifts tableBookmark's unit columns one place right for the leading 受診日
+                    // column. tableBookmark resets it to false, so it is set right before the call.
                     sflg = true;
                     tableBookmark(wordDoc, 診療録印刷項目.バイタル.ToString("G"), col, output, true, true);
                     // Filled as plain text through the clipboard RTF path, in addition to the
