@@ -142,10 +142,11 @@ public class LinkTests
 			End(menu, "診療済");
 			var selection = p.Screen<UserControl保険選択>("userControl保険選択1");
 			Assert.True(selection.Visible);
-			Assert.Equal("Loxonin 60mg", Get<Sheet>(selection, "sheetオーダ一覧")[9, 0].Value);
+			var orders = Get<Sheet>(selection, "sheetオーダ一覧");
+			Assert.Equal("Loxonin 60mg", orders[9, 0].Value);
 			// the insurance goes to the clicked order's group only
-			ClickRow(Get<Sheet>(selection, "sheetオーダ一覧"), 0);
-			string group = Convert.ToString(Get<Sheet>(selection, "sheetオーダ一覧")[24, 0].Value);
+			ClickRow(orders, 0);
+			string group = Convert.ToString(orders[24, 0].Value);
 			p.Answers.Enqueue("Yes");
 			ClickOnScreen(Get<Button>(selection, "button終了"));
 			Assert.False(selection.Visible);
