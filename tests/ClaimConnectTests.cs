@@ -18,9 +18,11 @@ public class ClaimConnectTests
 		return port;
 	}
 
-	static Iレセ接続 Connect(int claimPort, int recePort)
+	static Iレセ接続 Connect(int claimPort, int recePort, string receDir = null)
 	{
 		var data = new CLAIMConnectionSetupData();
+		data.ReceTempFileFlg = receDir != null;
+		data.ReceDir = receDir;
 		data.ClaimIPAddr = "127.0.0.1";
 		data.ClaimPort = claimPort;
 		data.RecePort = recePort;
@@ -53,19 +55,24 @@ public class ClaimConnectTests
 		}
 	}
 
-	// 15: the message comes in two writes with a pause between them
+	// 15: the message comes in two writes with a pause between them; badCopyFolder: the copy of what is received
+	// can't be written (its folder is a file), and the callback gets the message with the failing step's code
 	[Theory]
-	[InlineData(0)]
-	[InlineData(15)]
-	public void BytesSentToTheReceivePortReachTheCallbackWithEotAsCr(int firstPart)
+	[InlineData(0, false)]
+	[InlineData(15, false)]
+	[InlineData(0, true)]
+	public void BytesSentToTheReceivePortReachTheCallbackWithEotAsCr(int firstPart, bool badCopyFolder)
 	{
-		using (new TempStartFolder())
+		using (var dir = new TempStartFolder())
 		{
 			int recePort = FreePort();
-			Iレセ接続 link = Connect(FreePort(), recePort);
+			string copyFolder = null;
+			if (badCopyFolder) File.WriteAllText(copyFolder = Path.Combine(dir.Path, "rece"), "");
+			Iレセ接続 link = Connect(FreePort(), recePort, copyFolder);
 			byte[] got = null;
+			int gotCode = -1;
 			var arrived = new ManualResetEvent(false);
-			link.receServStart((code, data) => { got = data; arrived.Set(); });
+			link.receServStart((code, data) => { gotCode = code; got = data; arrived.Set(); });
 
 			byte[] message = Encoding.UTF8.GetBytes("<PatientModule>見本</PatientModule>\u0004");
 			for (int i = 0; ; i++)
@@ -85,6 +92,7 @@ public class ClaimConnectTests
 			Assert.True(arrived.WaitOne(10000));
 			link.ConnectClosed();
 			message[message.Length - 1] = 0x0d;
+			Assert.Equal(badCopyFolder ? 17 : 0, gotCode);
 			Assert.Equal(message, got);
 		}
 	}

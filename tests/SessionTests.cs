@@ -122,7 +122,12 @@ public class SessionTests
 	[Fact]
 	public void AConsultationWritesTheChartItsInkAndVitalsAndEndsSeen()
 	{
-		using (var p = Received())
+		// the ministry's units, among them 17 錠, the drug's unit
+		using (var p = Received(h =>
+		{
+			Directory.CreateDirectory(Path.Combine(h.Dir.Path, "data", "厚生省"));
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "厚生省", "単位.csv"), Path.Combine(h.Dir.Path, "data", "厚生省", "単位.csv"));
+		}))
 		{
 			var menu = Session(p, "menuItem患者診療");
 			Assert.True(Get<Form診療録>(menu, "frm診療録").Visible);
@@ -139,7 +144,7 @@ public class SessionTests
 			Assert.True(p.Main.Visible);
 			Assert.Equal("診療済", ProgramTests.Reception("1001").N03_状態);
 			var drug = FirstChartOrders().Single(o => o.N04_コード == "610406079");
-			Assert.Equal(("After meals", "3", "7"), (drug.N17_用法, drug.N14_数量, drug.N15_回数));
+			Assert.Equal(("After meals", "3", "7", "17"), (drug.N17_用法, drug.N14_数量, drug.N15_回数, drug.N11_単位_コード));
 			// the chart's other files, as the next session reads them
 			共通処理F.CsvRead(210);
 			Assert.Equal("37.5", 共変.バイタル.Single().N05_体温);

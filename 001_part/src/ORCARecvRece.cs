@@ -180,6 +180,7 @@ namespace 電子カルテ.レセ接続
                     DateTime.Now.ToString(),
                     loop_seq,
                     e.Message);
+                sockMes(loop_seq, data);
             }
         }
 

@@ -857,7 +857,7 @@ namespace 電子カルテ
 
 			for (Vi = 0; Vi < 共変.厚単.Length; Vi++) {
 				if (共変.厚単[Vi].N01_名称 == W一覧マスタ[0].N05_単位ORコメント) {
-					共通部品.Sheet項目設定(ref sheet詳細, 8, Ai, W一覧マスタ[0].N01_コード);
+					共通部品.Sheet項目設定(ref sheet詳細, 8, Ai, 共変.厚単[Vi].N00_コード);
 					break;
 				}
 			}

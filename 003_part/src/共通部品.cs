@@ -258,9 +258,9 @@ namespace 電子カルテ
                 Vi内容 = 0;
                 if (VkSheet.GetCellInfo(Vi項目, Vi行, CellInfo.CurrentText) != null)
                 {
-                    // The current text is cast straight to int. Negative values such as an
+                    // The current text's index in the cell's combo list. Negative values such as an
                     // unselected index are clamped to 0.
-                    Vi内容 = (int)VkSheet.GetCellInfo(Vi項目, Vi行, CellInfo.CurrentText);
+                    Vi内容 = ((GrapeCity.Win.ElTabelle.Editors.ComboBoxEditor)VkSheet.GetCellInfo(Vi項目, Vi行, CellInfo.Editor)).Items.IndexOf(VkSheet.GetCellInfo(Vi項目, Vi行, CellInfo.CurrentText));
                     if (Vi内容 < 0)
                     {
                         Vi内容 = 0;
