@@ -219,8 +219,7 @@ public class MasterTests
 		// the doctor's usage "After meals" is the ministry's usage 1
 		using (var p = SessionTests.Received(h =>
 		{
-			Directory.CreateDirectory(Path.Combine(h.Dir.Path, "data", "厚生省"));
-			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "厚生省", "用法.csv"), Path.Combine(h.Dir.Path, "data", "厚生省", "用法.csv"));
+			h.Ministry("用法.csv");
 			h.Write(@"data\利用者\d1\マスタ用法.CSV", "1,１日３回毎食後,After meals,ｼｮｸｺﾞ,,,,,,,,,,,内服," + string.Join(",", Enumerable.Repeat("", 23)));
 		}))
 		{

@@ -149,6 +149,13 @@ sealed class ProgramHarness : IDisposable
 		File.WriteAllLines(path, lines, Sjis);
 	}
 
+	/// <summary>A ministry file of tests/厚生省, put in data\厚生省.</summary>
+	public void Ministry(string file)
+	{
+		Directory.CreateDirectory(Path.Combine(Dir.Path, "data", "厚生省"));
+		File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "厚生省", file), Path.Combine(Dir.Path, "data", "厚生省", file));
+	}
+
 	public string[] Read(string file)
 	{
 		string path = Path.Combine(Dir.Path, file.Replace('\\', '/'));

@@ -123,11 +123,7 @@ public class SessionTests
 	public void AConsultationWritesTheChartItsInkAndVitalsAndEndsSeen()
 	{
 		// the ministry's units, among them 17 錠, the drug's unit
-		using (var p = Received(h =>
-		{
-			Directory.CreateDirectory(Path.Combine(h.Dir.Path, "data", "厚生省"));
-			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "厚生省", "単位.csv"), Path.Combine(h.Dir.Path, "data", "厚生省", "単位.csv"));
-		}))
+		using (var p = Received(h => h.Ministry("単位.csv")))
 		{
 			var menu = Session(p, "menuItem患者診療");
 			Assert.True(Get<Form診療録>(menu, "frm診療録").Visible);
